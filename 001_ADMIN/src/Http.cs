@@ -1,0 +1,115 @@
+using System;
+using System.Text;
+using System.Windows.Forms;
+using System.Net;
+using System.IO;
+
+namespace ADMIN
+{
+    /// <summary>
+    /// Plain web GET and POST helpers. On any failure they log the exception and return an empty
+    /// string, so an empty body and an error look the same to the caller.
+    /// </summary>
+    public class HTTP
+    {
+        /*
+        ZWRACA POPRAWNIE ADRES URL - W RAZIE POTRZEBY SPRAWDZA HTTP:// na czole i jeżeli nie ma dodaje
+        */
+        public static string CHECK_HTTP_URL(string URL)
+        {
+            try
+            {
+                if (!PROCKI.textIsEmptyOrWhite(URL))
+                {
+                    if (!URL.StartsWith("http"))
+                    {
+                        URL = PROCKI.removeBeginBackslashesAndSlashes(PROCKI.removeBeginChar(URL, ':'));
+                        URL = "http://" + URL;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Log.AddException(e);
+            }
+            return URL;
+        }
+
+        public static string GET(string URL)
+        {
+            try
+            {
+                URL = CHECK_HTTP_URL(URL);
+                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(URL);
+                // GetResponse throws on error status codes, so those end in the catch and return
+                // "".
+                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                // Get the stream containing all content returned by the requested server.
+                StreamReader reader = new StreamReader(response.GetResponseStream());
+                // Read the content fully up to the end.
+                string jsonResponse = reader.ReadToEnd();
+                reader.Close();
+                reader.Dispose();
+                response.Close();
+                // Return the content to the caller.
+                return jsonResponse;
+            }
+            catch (Exception e)
+            {
+                Log.AddException(e);
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// Funkcja wysyla zapytanie POST stworzone w oparciu o zmienna POST_DATA i innymi info 
+        /// a następnie zwraca odpowiedz serwera
+        /// </summary>
+        public static string POST(string URL, string POST_DATA)
+        {
+
+            try
+            {
+                URL = CHECK_HTTP_URL(URL);
+
+                WebRequest objRequest;
+                objRequest = WebRequest.Create(URL);
+                objRequest.Method = "POST";
+
+                //tworzymy tablice bajtow z zapytaniem
+                byte[] lbPostBuffer = System.Text.Encoding.UTF8.GetBytes(POST_DATA);
+
+                //ustawiamy wlasciwosci zwiazane wysylaniem zapytania 
+                objRequest.ContentType = "application/x-www-form-urlencoded";
+                // ContentLength has to be set before GetRequestStream. The body stream must be
+                // closed before GetResponse sends the request.
+                objRequest.ContentLength = lbPostBuffer.Length;
+
+                //pobieramy strumien dzieki ktoremu wyslemy
+                Stream objPostData = objRequest.GetRequestStream();
+                objPostData.Write(lbPostBuffer, 0, lbPostBuffer.Length);
+                objPostData.Close();
+
+                //tworzymy obiekt response
+                WebResponse objResponse = objRequest.GetResponse();
+                //pobieramy strumien zawierajacy odpowiedz serwera
+                Stream receiveStream = objResponse.GetResponseStream();
+                //rezultat odczytujemy za pomoca StreamReader 
+                StreamReader readStream = new StreamReader(receiveStream);
+                string Response = readStream.ReadToEnd();
+                //nalezy pamietac o zamknieciu zasobow
+                readStream.Close();
+                receiveStream.Close();
+                objResponse.Close();
+
+                return Response;
+            }
+            catch (Exception e)
+            {
+                Log.AddException(e);
+            }
+            return "";
+        }
+
+    }
+}
