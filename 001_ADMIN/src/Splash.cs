@@ -217,11 +217,11 @@ namespace ADMIN {
                                 }
                                 else {
                                     MessageBox.Show("Nie utworzono użytkownika.\r\nWystąpił błąd. Wezwij administratora.", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                    PROCKI.Exit(true);
+                                    INIT.Exit(true);
                                 }
                             }
                             else {
-                                PROCKI.Exit(true);
+                                INIT.Exit(true);
                             }
                         }
                     }
@@ -235,7 +235,7 @@ namespace ADMIN {
                         Application.Restart();
                     }
                     else {
-                        PROCKI.Exit(true);
+                        INIT.Exit(true);
                     }
                     label2.Text = "Logowanie ....";
                     // TryLogInRemembered is evaluated first, so it runs even when AllowRememberMe

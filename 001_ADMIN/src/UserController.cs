@@ -70,7 +70,7 @@ GO
 
 ";
                 SQLquery = SQLquery.Replace("#USERS#", USERS_TABLE).Replace("#DB#", ConnectionString.defaultDBName).Replace("GO\r\n", "");
-            string Conn = ConnectionString.ConnString();
+            string Conn = ConnectionString.GetConnString();
             DB_PROCKI NowyDB = new DB_PROCKI(SQLquery, Conn);
             object o = NowyDB.DB_ExecuteNonQuery();
             string error = NowyDB.lastError;

@@ -52,7 +52,7 @@ namespace ADMIN.D_BASE
             string connString = ConnectionString.GenerateConnString(serwer, auth, "", uzytkownik, haslo);
 
             if (!checkBox1.Checked)
-                connString = ConnectionString.ConnString();
+                connString = ConnectionString.GetConnString();
 
             DB_PROCKI db = new DB_PROCKI(textBoxQUERY.Text, connString);
 

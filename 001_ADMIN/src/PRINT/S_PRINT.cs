@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using ADMIN;
-using ADMIN.PROCKI;
 
 
 namespace ADMIN.PRINT
@@ -28,7 +27,7 @@ namespace ADMIN.PRINT
             {
                 // Each read loads the value from the machine settings again, so a change made
                 // elsewhere is picked up; true is passed for use when the setting can't be read.
-                ADMIN.PROCKI.PROCKI.setBool(Config.ReadValue(Config.machine(Section), "UseDefaultPrinter"), ref _drukarka_default, true);
+                PROCKI.setBool(Config.ReadValue(Config.machine(Section), "UseDefaultPrinter"), ref _drukarka_default, true);
                 return _drukarka_default;
             }
             set
@@ -424,7 +423,7 @@ namespace ADMIN.PRINT
             columnPosition = lm;
             // The date and user lines are right-aligned at y = 15 and y = 30 on every page; the
             // title is drawn only on page one.
-            DrawString("Data wydruku :" + ADMIN.PROCKI.PROCKI.DateToStr(DateTime.Now, false, "."), this._font, rect, 1, 0, 15);
+            DrawString("Data wydruku :" + PROCKI.DateToStr(DateTime.Now, false, "."), this._font, rect, 1, 0, 15);
             DrawString("Użytkownik :" + UserController.userName, this._font, rect, 1, 0, 30);
             if (curr_page == 1)
             {
@@ -521,7 +520,7 @@ namespace ADMIN.PRINT
                                     
                                     try
                                     {
-                                        string ss = ADMIN.PROCKI.PROCKI.DateTimeToStr(Convert.ToDateTime(value), false, "-", ":", " ", true);
+                                        string ss = PROCKI.DateTimeToStr(Convert.ToDateTime(value), false, "-", ":", " ", true);
                                         DrawString(ss, rF, System.Drawing.RectangleF.FromLTRB(0, 0, dr.Cells[i].Size.Width, 0), ali, columnPosition, rowPosition + lOfs, CC);
                                     }
                                     catch
@@ -546,7 +545,7 @@ namespace ADMIN.PRINT
                                 {
                                     string out_s = "";
                                     // DBNull and null values are printed as an empty string.
-                                    if (!ADMIN.PROCKI.PROCKI.isDBNull(value))
+                                    if (!PROCKI.isDBNull(value))
                                         out_s = (value).ToString();
                                     DrawString(out_s, rF, System.Drawing.RectangleF.FromLTRB(0, 0, dr.Cells[i].Size.Width, 0), ali, columnPosition, rowPosition + lOfs, CC);
                                 }

@@ -1,0 +1,78 @@
+#pragma warning disable IDE0058, IDE0060
+using System;
+using System.Windows.Forms;
+
+namespace ADMIN.USERS
+{
+    public partial class New_user : Form
+    {
+        public New_user()
+        {
+            InitializeComponent();
+            group_comboBox.Items.AddRange(GroupController.listaUprawnien);
+            group_comboBox.SelectedIndex = (int)uprawnienia.Uzytkownik;
+        }
+
+        private bool SetErr(Control c, string msg, bool flag)
+        {
+            errorProvider1.SetError(c, msg);
+            if (flag)
+                ActiveControl = c;
+            return false;
+        }
+
+        private void myButtonStart_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                errorProvider1.Clear();
+                bool flag = true;
+                string name = name_textBox.Text.Trim();
+                string login = login_textBox.Text.Trim();
+                if (name == "")
+                    flag = SetErr(name_textBox, "Należy podać nazwę użytkownika !!!", flag);
+                if (login == "")
+                    flag = SetErr(login_textBox, "Należy podać login użytkownika !!!", flag);
+                else if (UserController.UserExist(login))
+                    flag = SetErr(login_textBox, "Login jest już zajęty !!!", flag);
+                if (pass_textBox.Text == "")
+                    flag = SetErr(pass_textBox, "Należy podać hasło !!!", flag);
+                if (pass_conf_textBox.Text == "")
+                    flag = SetErr(pass_conf_textBox, "Należy potwierdzić hasło !!!", flag);
+                else if (pass_textBox.Text != "" && pass_textBox.Text != pass_conf_textBox.Text)
+                    flag = SetErr(pass_conf_textBox, "Hasła muszą się zgadzać !!!", flag);
+                if (!flag)
+                    return;
+                if (UserController.AddNewUser(name, login, pass_textBox.Text, group_comboBox.SelectedIndex, email_textBox.Text.Trim(), info_textBox.Text))
+                {
+                    Log.Add("[EDYCJA UŻYTKOWNIKÓW] Dodano użytkownika " + login);
+                    DialogResult = DialogResult.OK;
+                    Close();
+                }
+                else
+                    MessageBox.Show("Nie dodano użytkownika !!!", "BŁĄD !!!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            catch (Exception ex)
+            {
+                Log.AddSysExc(ex, true, false);
+            }
+        }
+
+        private void New_user_Load(object sender, EventArgs e)
+        {
+            PROCKI.loadFormSize(this);
+            Log.Add(this, Log.Event.LOAD);
+        }
+
+        private void New_user_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            PROCKI.saveFormSize(this);
+            Log.Add(this, Log.Event.CLOSE);
+        }
+
+        private void myButtonCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+    }
+}
