@@ -34,13 +34,17 @@ namespace ADMIN
 
         private FtpWebRequest request(string path, string method)
         {
-            string uri = server + (String.IsNullOrEmpty(port) ? "" : ":" + port) + "/" + PROCKI.removeBeginBackslashesAndSlashes(path);
-            FtpWebRequest r = (FtpWebRequest)WebRequest.Create(uri);
+            // Port idzie za nazwę hosta, także gdy adres serwera zawiera katalog (ftp://host/pub)
+            UriBuilder u = new UriBuilder(server);
+            if (!PROCKI.textIsEmptyOrWhite(port))
+                u.Port = int.Parse(port.Trim());
+            u.Path = u.Path.TrimEnd('/') + "/" + PROCKI.removeBeginBackslashesAndSlashes(path);
+            FtpWebRequest r = (FtpWebRequest)WebRequest.Create(u.Uri);
             r.Method = method;
             r.Credentials = anonymous ? new NetworkCredential("anonymous", "anonymous@") : new NetworkCredential(user, pass);
             r.UsePassive = passive;
             r.UseBinary = binary;
-            r.KeepAlive = keepAlive;
+            r.KeepAlive = keepAlive; // Mono i tak kończy każde polecenie QUIT
             return r;
         }
 
@@ -71,7 +75,10 @@ namespace ADMIN
             }
             catch (Exception e)
             {
-                lastError = e.Message;
+                // Mono wkleja odpowiedź serwera do komunikatu razem z CRLF i kropką;
+                // czytelniejsza jest sama odpowiedź, np. "550 Not enough privileges."
+                FtpWebResponse fr = e is WebException ? ((WebException)e).Response as FtpWebResponse : null;
+                lastError = fr != null && !String.IsNullOrEmpty(fr.StatusDescription) ? fr.StatusDescription.Trim() : e.Message;
                 Log.AddException(e);
             }
             return null;

@@ -170,7 +170,7 @@ namespace ADMIN
                 }
                 else
                 {
-                    addLog("BŁĄD !!! nie połączono ...");
+                    addLog("BŁĄD !!! nie połączono ... " + ftp.lastError);
                     ret = false;
                 }
                 if (ftp.lastError != "")

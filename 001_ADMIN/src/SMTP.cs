@@ -39,7 +39,8 @@ namespace ADMIN
             // lastError changes only here, so it keeps the last failure even after later sends
             // succeed.
             Log.AddException(ex);
-            lastError = ex.Message;
+            // The reason of a failed send (e.g. a refused connection) is in the inner exception.
+            lastError = ex.InnerException == null ? ex.Message : ex.Message + " " + ex.InnerException.Message;
         }
         /**************************/
 
