@@ -117,7 +117,7 @@ namespace DRANOLIO.Tests
             Assert.Equal(GroupController.NoAccesLevelText, GroupController.getUserGroupName(-1));
             Assert.Equal(0, GroupController.getUserAccesLevelByName("ADMINISTRATORZY"));
             Assert.Equal((int)uprawnienia.NoAccess, GroupController.getUserAccesLevelByName("nikt"));
-            Assert.Equal(GroupController.Length, (int)uprawnienia.NoAccess);
+            Assert.Equal((int)uprawnienia.NoAccess, GroupController.Length);
             Assert.True(GroupController.IsInRole("Goście", 4));
             Assert.False(GroupController.IsInRole("Goście", 0));
             Assert.True(GroupController.IsInRole(GroupController.NoAccesLevelText, 0));
