@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 
 namespace ADMIN
 {
@@ -39,7 +40,9 @@ namespace ADMIN
 
         private void Error(Exception e)
         {
-            lastError = e.Message;
+            // Mono's SqlException.Message repeats the server's messages; they are taken from Errors
+            SqlException se = e as SqlException;
+            lastError = se == null ? e.Message : String.Join("\r\n", se.Errors.Cast<SqlError>().Select(x => x.Message).Distinct().ToArray());
             Log.AddException(e);
         }
 
