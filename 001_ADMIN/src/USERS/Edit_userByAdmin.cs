@@ -50,6 +50,13 @@ namespace ADMIN.USERS
                     flag = false;
                 }
                 bool newPass = pass_textBox.Text != "" || pass_conf_textBox.Text != "";
+                if (newPass && pass_textBox.Text.Length < 4)
+                {
+                    errorProvider1.SetError(pass_textBox, "Hasło jest za krótkie (min. 4 znaki) !!!");
+                    if (flag)
+                        ActiveControl = pass_textBox;
+                    flag = false;
+                }
                 if (newPass && pass_textBox.Text != pass_conf_textBox.Text)
                 {
                     errorProvider1.SetError(pass_conf_textBox, "Hasła muszą się zgadzać !!!");

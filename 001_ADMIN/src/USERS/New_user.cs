@@ -37,6 +37,8 @@ namespace ADMIN.USERS
                     flag = SetErr(login_textBox, "Login jest już zajęty !!!", flag);
                 if (pass_textBox.Text == "")
                     flag = SetErr(pass_textBox, "Należy podać hasło !!!", flag);
+                else if (pass_textBox.Text.Length < 4)
+                    flag = SetErr(pass_textBox, "Hasło jest za krótkie (min. 4 znaki) !!!", flag);
                 if (pass_conf_textBox.Text == "")
                     flag = SetErr(pass_conf_textBox, "Należy potwierdzić hasło !!!", flag);
                 else if (pass_textBox.Text != "" && pass_textBox.Text != pass_conf_textBox.Text)

@@ -3,6 +3,7 @@ namespace ADMIN.USERS
     using ADMIN.PRINT;
     using System;
     using System.ComponentModel;
+    using System.Data;
     using System.Drawing;
     using System.Windows.Forms;
 
@@ -75,7 +76,16 @@ namespace ADMIN.USERS
             db.DB_Add_Param("p6", num2);
             // Grid columns pick their fields from this table by DataPropertyName, so the query's
             // column aliases must match them.
-            this.dataGridView1.DataSource = db.DB_Dataset().Tables[0];
+            // Aktywny comes back as an int; the check box column (under Mono) and the print's tick
+            // boxes show only bool values, so the table is copied with that column as bool.
+            DataTable data = db.DB_Dataset().Tables[0];
+            DataTable table = data.Clone();
+            table.Columns["Aktywny"].DataType = typeof(bool);
+            foreach (DataRow row in data.Rows)
+            {
+                table.ImportRow(row);
+            }
+            this.dataGridView1.DataSource = table;
             db.Dispose();
         }
 
@@ -495,7 +505,7 @@ namespace ADMIN.USERS
             {
                 // Aktywny is 0 for deleted accounts, and those rows are drawn pink. Cast or lookup
                 // failures are caught and logged so painting carries on.
-                if ((e.RowIndex < this.dataGridView1.Rows.Count) && (((int)this.dataGridView1["Aktywny", e.RowIndex].Value) == 0))
+                if ((e.RowIndex < this.dataGridView1.Rows.Count) && (Convert.ToInt32(this.dataGridView1["Aktywny", e.RowIndex].Value) == 0))
                 {
                     this.dataGridView1.Rows[e.RowIndex].DefaultCellStyle.BackColor = Color.Pink;
                     this.dataGridView1.Rows[e.RowIndex].DefaultCellStyle.SelectionBackColor = Color.Red;
