@@ -176,6 +176,18 @@ namespace DRANOLIO.Tests
                     // An eleventh digit is dropped.
                     Type(f, "textBox_Card_Number_10H", "123456789AB");
                     Assert.Equal(new[] { "12 34 56 78 9A", "0878082202", "0005666970", "086", "30874" }, Texts(f));
+
+                    // Typed key by key: each key lands behind the spaces the grouping added.
+                    var box = Ui.Get<TextBox>(f, "textBox_Card_Number_10H");
+                    box.Text = "";
+                    foreach (char c in "1122334455")
+                    {
+                        int caret = box.SelectionStart;
+                        box.Text = box.Text.Insert(caret, c.ToString());
+                        box.SelectionStart = caret + 1;
+                        Ui.Call(f, "textBox_Card_Number_10H_KeyUp", null, null);
+                    }
+                    Assert.Equal("11 22 33 44 55", box.Text);
                 }
             });
         }
