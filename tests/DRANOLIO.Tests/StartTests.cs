@@ -8,10 +8,11 @@ namespace DRANOLIO.Tests
     public class StartTests
     {
         /// <summary>
-        /// Runs Splash(false) to its end; each time the login form is ready, the next action types
+        /// Runs Splash(false) to its end with the answers made on its own thread (a timer ticks only
+        /// on the thread that starts it); each time the login form is ready, the next action types
         /// into it and clicks "Zaloguj".
         /// </summary>
-        private static Splash RunSplash(Ui.Answers answers, params Action<Splash>[] logins)
+        private static Splash RunSplash(Func<Ui.Answers> answers, params Action<Splash>[] logins)
         {
             Splash.fastRun = true;
             Splash splash = null;
@@ -29,7 +30,7 @@ namespace DRANOLIO.Tests
                     }
                 };
                 timer.Start();
-                using (answers)
+                using (answers())
                     Application.Run(splash);
                 timer.Stop();
             });
@@ -57,10 +58,10 @@ namespace DRANOLIO.Tests
             ConnectionString.defaultDBName = Db.NewDatabase();
             Assert.True(UserController.Create_USERS_Table());
             string empty = null, tooShort = null;
-            var answers = new Ui.Answers()
+            Ui.Answers answers = null;
+            RunSplash(() => answers = new Ui.Answers()
                 .On("Nie znaleziono żadnego użytkownika", DialogResult.Yes)
-                .On("Utworzono administratora", DialogResult.OK);
-            RunSplash(answers,
+                .On("Utworzono administratora", DialogResult.OK),
                 s => { Type("", "")(s); },
                 s => { empty = Error(s, "textBox1"); tooShort = Error(s, "textBox2"); Type("admin", "a")(s); },
                 s => { Assert.Equal("Hasło jest za krótkie", Error(s, "textBox2")); Type("admin", "admin", true)(s); });
@@ -75,7 +76,7 @@ namespace DRANOLIO.Tests
             // the next start logs in by itself from the remembered login
             Config.Load_config(true, false, true);
             UserController.LogOut();
-            RunSplash(new Ui.Answers());
+            RunSplash(() => new Ui.Answers());
             Assert.True(UserController.isLoggedIn);
 
             // until the stored login fails: then it is forgotten
@@ -93,7 +94,7 @@ namespace DRANOLIO.Tests
             Config.WriteConfig();
             var labels = new System.Collections.Generic.List<string>();
             Action<Splash> wrong = s => { labels.Add(Ui.Get<Label>(s, "label9").Text); Type("admin", "zle")(s); };
-            var splash = RunSplash(new Ui.Answers(), wrong, wrong, wrong, wrong);
+            var splash = RunSplash(() => new Ui.Answers(), wrong, wrong, wrong, wrong);
             labels.RemoveAt(0);
             labels.Add(Ui.Get<Label>(splash, "label9").Text);
 
