@@ -118,11 +118,6 @@ namespace DRANOLIO.Tests
             return Convert.ToInt32(Scalar("select count(*) from master.dbo.sysdatabases where name = '" + database + "'")) == 1;
         }
 
-        private static string Error(Form f, string box)
-        {
-            return Ui.Get<ErrorProvider>(f, "errorProvider1").GetError(Ui.Get<TextBox>(f, box));
-        }
-
         private static string WriteScript(string text)
         {
             string file = Path.Combine(INIT.exePath, "skrypt.sql");
@@ -188,7 +183,7 @@ namespace DRANOLIO.Tests
                     Ui.Get<TextBox>(f, box).Text = "";
                 Ui.Click(f, "myButtonStart");
                 foreach (string box in new[] { "textBoxServer", "textBoxDatabase", "textBoxUser", "textBoxPassword" })
-                    errors.Add(Error(f, box));
+                    errors.Add(Ui.Error(f, box));
                 Assert.True(f.Visible);
                 Ui.Get<TextBox>(f, "textBoxServer").Text = Db.Server;
                 Ui.Get<TextBox>(f, "textBoxDatabase").Text = "Inna";
@@ -406,14 +401,14 @@ namespace DRANOLIO.Tests
             {
                 Ui.Get<TextBox>(f, "textBoxDatabase").Text = "";
                 Ui.Click(f, "myButtonStart");
-                marks[0] = Error(f, "textBoxDatabase");
+                marks[0] = Ui.Error(f, "textBoxDatabase");
             });
             var attach = Show(() => new DB_Attach(), f =>
             {
                 Ui.Get<TextBox>(f, "textBoxDatabase").Text = "";
                 Ui.Click(f, "myButtonStart");
-                marks[1] = Error(f, "textBoxDatabase");
-                marks[2] = Error(f, "textBoxFile");
+                marks[1] = Ui.Error(f, "textBoxDatabase");
+                marks[2] = Ui.Error(f, "textBoxFile");
                 Ui.Get<TextBox>(f, "textBoxDatabase").Text = "Brak";
                 Ui.Get<TextBox>(f, "textBoxFile").Text = Path.Combine(INIT.exePath, "brak.mdf");
                 Ui.Click(f, "myButtonStart");

@@ -47,11 +47,6 @@ namespace DRANOLIO.Tests
             };
         }
 
-        private static string Error(Splash s, string box)
-        {
-            return Ui.Get<ErrorProvider>(s, "errorProvider1").GetError(Ui.Get<TextBox>(s, box));
-        }
-
         [Fact]
         public void StartOffersTheAdministratorThenLogsInAndRemembersTheLogin()
         {
@@ -63,8 +58,8 @@ namespace DRANOLIO.Tests
                 .On("Nie znaleziono żadnego użytkownika", DialogResult.Yes)
                 .On("Utworzono administratora", DialogResult.OK),
                 s => { Type("", "")(s); },
-                s => { empty = Error(s, "textBox1"); tooShort = Error(s, "textBox2"); Type("admin", "a")(s); },
-                s => { Assert.Equal("Hasło jest za krótkie", Error(s, "textBox2")); Type("admin", "admin", true)(s); });
+                s => { empty = Ui.Error(s, "textBox1"); tooShort = Ui.Error(s, "textBox2"); Type("admin", "a")(s); },
+                s => { Assert.Equal("Hasło jest za krótkie", Ui.Error(s, "textBox2")); Type("admin", "admin", true)(s); });
 
             Assert.Equal(2, answers.Seen.Count);
             Assert.Equal("Podaj nazwę użytkownika !!!", empty);

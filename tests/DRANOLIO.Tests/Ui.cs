@@ -54,6 +54,12 @@ namespace DRANOLIO.Tests
             Get<Button>(form, button).PerformClick();
         }
 
+        /// <summary>The message the form's errorProvider1 shows beside a text box.</summary>
+        public static string Error(Form f, string box)
+        {
+            return Get<ErrorProvider>(f, "errorProvider1").GetError(Get<TextBox>(f, box));
+        }
+
         /// <summary>Text of a message box or the title of another modal window.</summary>
         public static string TextOf(Form f)
         {
