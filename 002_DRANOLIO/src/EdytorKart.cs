@@ -184,9 +184,11 @@ namespace DRANOLIO
 			{
 				string text = string.Empty;
 				text = textBox_Card_Number_10H.Text.Replace(" ", "");
-				// Setting Text moves the caret, so its position is saved here and restored after
-				// reformatting; a caret at the end stays at the end, behind the spaces added.
+				// Setting Text moves the caret, so its position and the selection the user made are
+				// saved here and restored after reformatting; a caret at the end stays at the end,
+				// behind the spaces added.
 				int selectionStart = textBox_Card_Number_10H.SelectionStart;
+				int selectionLength = textBox_Card_Number_10H.SelectionLength;
 				bool atEnd = selectionStart >= textBox_Card_Number_10H.Text.Length;
 				// Ten hex digits fill the five-byte array exactly; a longer string would drive the
 				// write index below zero.
@@ -195,7 +197,7 @@ namespace DRANOLIO
 					text = text.Substring(0, 10);
 				}
 				textBox_Card_Number_10H.Text = ToNiceNR(text);
-				textBox_Card_Number_10H.SelectionStart = atEnd ? textBox_Card_Number_10H.Text.Length : selectionStart;
+				textBox_Card_Number_10H.Select(atEnd ? textBox_Card_Number_10H.Text.Length : selectionStart, selectionLength);
 				int num = text.Length;
 				byte[] array = new byte[5];
 				// Digits are paired from the right into array[4] downwards; an odd leftover digit

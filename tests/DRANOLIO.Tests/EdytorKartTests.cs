@@ -33,6 +33,20 @@ namespace DRANOLIO.Tests
             Ui.Call(f, (handler ?? view) + "_KeyUp", null, null);
         }
 
+        /// <summary>
+        /// Types into the 10H box key by key as a user does: each key replaces the selection (or goes
+        /// in at the caret), and the KeyUp handler runs on each key release.
+        /// </summary>
+        private static void TypeKeys(EdytorKart f, string keys)
+        {
+            var box = Ui.Get<TextBox>(f, "textBox_Card_Number_10H");
+            foreach (char c in keys)
+            {
+                box.SelectedText = c.ToString();
+                Ui.Call(f, "textBox_Card_Number_10H_KeyUp", null, null);
+            }
+        }
+
         private static bool AllRed(EdytorKart f)
         {
             return Views.All(v => Ui.Get<TextBox>(f, v).ForeColor == Color.Red);
@@ -82,8 +96,14 @@ namespace DRANOLIO.Tests
                         Assert.Equal("Odczytano !!!", Ui.Get<Label>(f, "label_Reader_Status").Text);
                         Assert.Equal(new[] { "00 12 34 56 78", "0305419896", "0003430008", "052", "22136" }, Texts(f));
 
-                        // Write a new code: it reaches the card and reads back through the form.
-                        Type(f, "textBox_Card_Number_10H", "1122334455");
+                        // Ctrl+A in the 10H box (the handler runs as Ctrl and A are released), a new
+                        // code typed over it; the write puts it on the card and it reads back.
+                        var box = Ui.Get<TextBox>(f, "textBox_Card_Number_10H");
+                        box.SelectAll();
+                        Ui.Call(f, "textBox_Card_Number_10H_KeyUp", null, null);
+                        Ui.Call(f, "textBox_Card_Number_10H_KeyUp", null, null);
+                        TypeKeys(f, "1122334455");
+                        Assert.Equal(new[] { "11 22 33 44 55", "0573785173", "0003359829", "051", "17493" }, Texts(f));
                         Ui.Click(f, "button_CardWrite");
                         Assert.Equal("Zapisano !!!", Ui.Get<Label>(f, "label_Reader_Status").Text);
                         Assert.Equal("T5557 1122334455", File.ReadAllText(card).Trim());
@@ -178,16 +198,9 @@ namespace DRANOLIO.Tests
                     Assert.Equal(new[] { "12 34 56 78 9A", "0878082202", "0005666970", "086", "30874" }, Texts(f));
 
                     // Typed key by key: each key lands behind the spaces the grouping added.
-                    var box = Ui.Get<TextBox>(f, "textBox_Card_Number_10H");
-                    box.Text = "";
-                    foreach (char c in "1122334455")
-                    {
-                        int caret = box.SelectionStart;
-                        box.Text = box.Text.Insert(caret, c.ToString());
-                        box.SelectionStart = caret + 1;
-                        Ui.Call(f, "textBox_Card_Number_10H_KeyUp", null, null);
-                    }
-                    Assert.Equal("11 22 33 44 55", box.Text);
+                    Ui.Get<TextBox>(f, "textBox_Card_Number_10H").Text = "";
+                    TypeKeys(f, "1122334455");
+                    Assert.Equal("11 22 33 44 55", Texts(f)[0]);
                 }
             });
         }
