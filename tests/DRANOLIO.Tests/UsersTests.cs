@@ -209,8 +209,8 @@ namespace DRANOLIO.Tests
                 form.Show();
                 Pump();
 
-                // as print() sets it up before its PrintPage handler runs (without a printer, whose
-                // settings Mono can't read here)
+                // as print() sets it up before its PrintPage handler runs, drawing on a bitmap
+                // instead of a printer
                 var printer = (_do_not_use_directly)FormatterServices.GetUninitializedObject(typeof(_do_not_use_directly));
                 Ui.Set(printer, "_tytul", "WYDRUK");
                 Ui.Set(printer, "dataGridView1", grid);
@@ -255,6 +255,69 @@ namespace DRANOLIO.Tests
                 Assert.All(rowsOnPage.Take(page - 1), n => Assert.Equal(perPage, n));
                 form.Close();
             });
+        }
+
+        /// <summary>Takes the printer's place: counts the pages sent to it.</summary>
+        private class PagesToPrinter : PrintController
+        {
+            public int Pages;
+
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                Pages++;
+                return Graphics.FromImage(new Bitmap(850, 1100));
+            }
+        }
+
+        [Fact]
+        public void PrintPreviewShowsTheListAndSendsItToThePrinterOnlyWhenClosedWithOk()
+        {
+            Db.NewDatabaseWithAdmin();
+            Assert.True(UserController.Login("admin", "admin"));
+            int previewPages = -1, printedWhileOpen = -1;
+            bool ink = false;
+            var toPrinter = new PagesToPrinter();
+            Ui.Sta(() =>
+            {
+                var list = new users_list();
+                list.Show();
+                Pump();
+                printer.Initialize();
+                Ui.Get<PrintDocument>(printer._printer, "printDocument1").PrintController = toPrinter;
+                // the preview window has no title of its own; one is given here to find it
+                Ui.Get<PrintPreviewDialog>(printer._printer, "printPreviewDialog1").Text = "Podgląd";
+                using (new Ui.Answers()
+                    .On("Print", f => f.AcceptButton.PerformClick())
+                    .On("Podgląd", f =>
+                    {
+                        var control = ((PrintPreviewDialog)f).PrintPreviewControl;
+                        for (int i = 0; i < 100 && Ui.Get<PreviewPageInfo[]>(control, "page_infos") == null; i++)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(20);
+                        }
+                        PreviewPageInfo[] pages = Ui.Get<PreviewPageInfo[]>(control, "page_infos");
+                        previewPages = pages.Length;
+                        printedWhileOpen = toPrinter.Pages;
+                        var page = (Bitmap)pages.FirstOrDefault()?.Image;
+                        for (int x = 0; page != null && x < page.Width && !ink; x += 3)
+                            for (int y = 0; y < page.Height / 4 && !ink; y += 3)
+                                ink = page.GetPixel(x, y).R < 128;
+                        f.DialogResult = DialogResult.OK;
+                    })
+                    .On("Błąd", DialogResult.OK))
+                {
+                    Ui.Get<ToolStripMenuItem>(list, "print_previewToolStripMenuItem").PerformClick();
+                }
+                list.Close();
+                // the list's font is every form's default font; INIT.UNLOAD (the program's end, in
+                // the start tests) would dispose it with the printer
+                Ui.Set(printer._printer, "_font", null);
+            });
+            Assert.Equal(0, printedWhileOpen);
+            Assert.Equal(1, previewPages);
+            Assert.True(ink);
+            Assert.Equal(1, toPrinter.Pages);
         }
 
         [Fact]

@@ -663,7 +663,14 @@ namespace ADMIN.PRINT
                 // starts only if the preview then closes with OK.
                 if (printDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    if (printPreviewDialog1.ShowDialog() == DialogResult.OK)
+                    // The printer dialog may leave its own print controller on the document (Mono
+                    // does), which the preview would keep and print with; the preview gets none, so
+                    // it draws the pages with its own, and the printer's is put back for Print().
+                    PrintController drukarka_kontroler = printDocument1.PrintController;
+                    printDocument1.PrintController = null;
+                    DialogResult podglad = printPreviewDialog1.ShowDialog();
+                    printDocument1.PrintController = drukarka_kontroler;
+                    if (podglad == DialogResult.OK)
                     {
                         printDocument1.Print();
                     }
