@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
 using System.Windows.Forms;
+using ADMIN;
 using DRANOLIO.Properties;
 
 namespace DRANOLIO
@@ -154,6 +156,18 @@ namespace DRANOLIO
 
 		private void EdytorKart_Load(object sender, EventArgs e)
 		{
+		}
+
+		/// <summary>
+		/// A reader still connected when the editor closes (OK or the close box) is released here.
+		/// </summary>
+		private void EdytorKart_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			if (h_Reader > 0)
+			{
+				s_exit(h_Reader);
+				h_Reader = 0;
+			}
 		}
 
 		private void MyButtonOK_Click(object sender, EventArgs e)
@@ -506,15 +520,25 @@ namespace DRANOLIO
 				pictureBox_ReaderStatus.Update();
 				byte[] array2 = new byte[16];
 				ushort type = 0;
-				// Locking passes type 1 and sets the first four bytes of the password buffer;
-				// otherwise type stays 0 and the buffer is left as allocated.
+				// Locking passes type 1 and sets the first four bytes of the password buffer to this
+				// installation's lock password (8 hex digits, kept encrypted in Config.ini and drawn
+				// at random by the first locking write); otherwise type stays 0 and the buffer is
+				// left as allocated.
 				if (checkBox_LockCard.Checked)
 				{
 					type = 1;
-					array2[0] = 0x01;
-					array2[1] = 0x02;
-					array2[2] = 0x03;
-					array2[3] = 0x04;
+					string haslo = Config.ReadEncryptedValue("RFID", "LockPassword");
+					if (haslo.Length != 8)
+					{
+						byte[] los = new byte[4];
+						using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+							rng.GetBytes(los);
+						haslo = BitConverter.ToString(los).Replace("-", "");
+						Config.WriteEncryptedValue("RFID", "LockPassword", haslo);
+						Config.WriteConfig();
+					}
+					for (int k = 0; k < 4; k++)
+						array2[k] = Convert.ToByte(haslo.Substring(2 * k, 2), 16);
 				}
 				// A return of 4 when reading word 1 is taken as an EM4305 card; any other result
 				// gets the T5557 write.
@@ -1148,6 +1172,7 @@ namespace DRANOLIO
 			base.Name = "EdytorKart";
 			Text = "EdytorKart";
 			base.Load += new System.EventHandler(EdytorKart_Load);
+			base.FormClosed += new System.Windows.Forms.FormClosedEventHandler(EdytorKart_FormClosed);
 			((System.ComponentModel.ISupportInitialize)errorProvider1).EndInit();
 			groupBoxRFID.ResumeLayout(false);
 			groupBoxRFID.PerformLayout();

@@ -58,15 +58,26 @@ static int write_card(const card_t *c)
     return 1;
 }
 
+/* The reader is held by one handle at a time, as a device is: opening it again fails (-1) until
+ * s_exit releases it. */
+static int opened;
+
 int s_init(unsigned short port, int baud, unsigned short dtr, unsigned short rts)
 {
+    if (opened)
+        return -1;
+    opened = 1;
     fprintf(stderr, "SRF32: reader opened on port %u\n", port);
     return 1;
 }
 
 unsigned short s_exit(int h)
 {
-    return h > 0 ? 0 : 1;
+    if (h <= 0 || !opened)
+        return 1;
+    opened = 0;
+    fprintf(stderr, "SRF32: reader released\n");
+    return 0;
 }
 
 unsigned short s_bell(int h, unsigned short time)

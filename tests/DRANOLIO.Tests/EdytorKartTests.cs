@@ -134,13 +134,28 @@ namespace DRANOLIO.Tests
                         Assert.Equal(0, Ui.Get<int>(f, "delay"));
                         Assert.False(timer.Enabled);
 
-                        // Locking passes the password 01 02 03 04.
+                        // Locking passes this installation's password, drawn by the first locking
+                        // write and kept encrypted in Config.ini; it opens the card for the next write,
+                        // another installation's does not.
+                        string folder = Ui.NewProgramFolder();
                         File.WriteAllText(card, "T5557 0012345678\n");
                         Ui.Get<CheckBox>(f, "checkBox_LockCard").Checked = true;
                         Type(f, "textBox_Card_Number_10H", "5544332211");
                         Ui.Click(f, "button_CardWrite");
                         Assert.Equal("Zapisano !!!", Ui.Get<Label>(f, "label_Reader_Status").Text);
-                        Assert.Equal("T5557 5544332211 LOCK 01020304", File.ReadAllText(card).Trim());
+                        string password = ADMIN.Config.ReadEncryptedValue("RFID", "LockPassword");
+                        Assert.Matches("^[0-9A-F]{8}$", password);
+                        Assert.NotEqual("01020304", password);
+                        Assert.DoesNotContain(password, File.ReadAllText(Path.Combine(folder, "Config.ini")));
+                        Assert.Equal("T5557 5544332211 LOCK " + password, File.ReadAllText(card).Trim());
+                        Type(f, "textBox_Card_Number_10H", "1122334455");
+                        Ui.Click(f, "button_CardWrite");
+                        Assert.Equal("T5557 1122334455 LOCK " + password, File.ReadAllText(card).Trim());
+                        Ui.NewProgramFolder();
+                        Type(f, "textBox_Card_Number_10H", "5544332211");
+                        Ui.Click(f, "button_CardWrite");
+                        Assert.Equal("Błąd zapisu ...", Ui.Get<Label>(f, "label_Reader_Status").Text);
+                        Assert.Equal("T5557 1122334455 LOCK " + password, File.ReadAllText(card).Trim());
 
                         Ui.Click(f, "button_Reader_Exit");
                         Assert.Equal(new[] { "", "", "", "", "" }, Texts(f));
@@ -149,6 +164,16 @@ namespace DRANOLIO.Tests
                             Assert.False(Enabled(f, c), c);
                         Assert.Equal(0, Ui.Get<int>(f, "h_Reader"));
                     }
+
+                    // An editor closed with OK while connected releases the reader for the next one.
+                    for (int i = 0; i < 2; i++)
+                        using (var g = new EdytorKart(""))
+                        {
+                            g.Show();
+                            Ui.Click(g, "button_Reader_Init");
+                            Assert.Equal("Czytnik podłączony.", Ui.Get<Label>(g, "label_Reader_Status").Text);
+                            Ui.Click(g, "myButtonOK");
+                        }
                 });
             }
             finally
