@@ -318,7 +318,6 @@ WHERE (userLogin = @p1) AND (userPassword = @p2) AND (isDeleted = 0)");
             modifiedOn = "";
             try
             {
-                isLoggedIn = false;
                 dbp = new DB_PROCKI(@"SELECT 
 [userID],   [userName],  [userLogin],  [userPassword],  [userAccessLevel],
 [userEmail],[userInfo],  [userGuid],   [isDeleted],
@@ -353,7 +352,7 @@ WHERE (userID= @p1)");
                     Wynik = true;
                 }
             }
-            catch (Exception e) { Log.AddException(e); Wynik = false; isLoggedIn = false; }
+            catch (Exception e) { Log.AddException(e); Wynik = false; }
             if (dbp != null)
                 dbp.Dispose();
             return Wynik;

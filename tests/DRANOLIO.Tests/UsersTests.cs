@@ -94,6 +94,7 @@ namespace DRANOLIO.Tests
                     // edit by a double click: switching the account off moves it to the deleted view
                     DataGridViewRow jan = Select(list, "jan");
                     Ui.Call(list, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(1, jan.Index));
+                    Assert.True(UserController.isLoggedIn);
                     Assert.Equal(new[] { "admin" }, View(list, 0));
                     Assert.Equal(new[] { "jan" }, View(list, 1));
                     Assert.Equal("Jan Nowak", grid["uName", 0].Value);
@@ -246,6 +247,13 @@ namespace DRANOLIO.Tests
                             }
                         }
                     }
+                    // a caller's own print job: DrawToGraphics goes on from page to page as well
+                    int drawn = 0;
+                    for (bool next = true; next && drawn < 20; )
+                        using (var bmp = new Bitmap(830, 1040))
+                        using (var g = Graphics.FromImage(bmp))
+                            next = printer.DrawToGraphics(grid, 0, new PrintPageEventArgs(g, marginBounds, new Rectangle(0, 0, 830, 1040), null), font, ++drawn, page);
+                    Assert.Equal(page, drawn);
                 }
                 int perPage = rowsOnPage[0];
                 int expected = (grid.Rows.Count + perPage - 1) / perPage;
@@ -255,6 +263,23 @@ namespace DRANOLIO.Tests
                 Assert.All(rowsOnPage.Take(page - 1), n => Assert.Equal(perPage, n));
                 form.Close();
             });
+        }
+
+        [Fact]
+        public void DefaultPrinterModeUsesTheSystemsDefaultPrinterElseTheSavedOne()
+        {
+            Ui.NewProgramFolder();
+            string section = Config.machine(printer.Section);
+            Config.WriteValue(section, "PrinterName", "PDF2");
+            foreach (bool useDefault in new[] { true, false })
+            {
+                Config.WriteValue(section, "UseDefaultPrinter", useDefault);
+                using (var document = new PrintDocument())
+                {
+                    printer.configurePrinter(document);
+                    Assert.Equal(useDefault ? printer.GetDefaultPrinterName() : "PDF2", document.PrinterSettings.PrinterName);
+                }
+            }
         }
 
         /// <summary>Takes the printer's place: counts the pages sent to it.</summary>
@@ -273,51 +298,61 @@ namespace DRANOLIO.Tests
         public void PrintPreviewShowsTheListAndSendsItToThePrinterOnlyWhenClosedWithOk()
         {
             Db.NewDatabaseWithAdmin();
+            for (int i = 1; i < 60; i++)
+                Assert.True(UserController.AddNewUser("Użytkownik " + i, "u" + i, "haslo", 4, "", ""));
             Assert.True(UserController.Login("admin", "admin"));
-            int previewPages = -1, printedWhileOpen = -1;
-            bool ink = false;
+            var previewPages = new System.Collections.Generic.List<int>();
+            var printedWhileOpen = new System.Collections.Generic.List<int>();
+            bool ink = false, fontUsable = false;
             var toPrinter = new PagesToPrinter();
             Ui.Sta(() =>
             {
                 var list = new users_list();
                 list.Show();
                 Pump();
-                printer.Initialize();
-                Ui.Get<PrintDocument>(printer._printer, "printDocument1").PrintController = toPrinter;
-                // the preview window has no title of its own; one is given here to find it
-                Ui.Get<PrintPreviewDialog>(printer._printer, "printPreviewDialog1").Text = "Podgląd";
-                using (new Ui.Answers()
-                    .On("Print", f => f.AcceptButton.PerformClick())
-                    .On("Podgląd", f =>
-                    {
-                        var control = ((PrintPreviewDialog)f).PrintPreviewControl;
-                        for (int i = 0; i < 100 && Ui.Get<PreviewPageInfo[]>(control, "page_infos") == null; i++)
-                        {
-                            Application.DoEvents();
-                            Thread.Sleep(20);
-                        }
-                        PreviewPageInfo[] pages = Ui.Get<PreviewPageInfo[]>(control, "page_infos");
-                        previewPages = pages.Length;
-                        printedWhileOpen = toPrinter.Pages;
-                        var page = (Bitmap)pages.FirstOrDefault()?.Image;
-                        for (int x = 0; page != null && x < page.Width && !ink; x += 3)
-                            for (int y = 0; y < page.Height / 4 && !ink; y += 3)
-                                ink = page.GetPixel(x, y).R < 128;
-                        f.DialogResult = DialogResult.OK;
-                    })
-                    .On("Błąd", DialogResult.OK))
+                Action<DialogResult> preview = result =>
                 {
-                    Ui.Get<ToolStripMenuItem>(list, "print_previewToolStripMenuItem").PerformClick();
-                }
+                    printer.Initialize();
+                    Ui.Get<PrintDocument>(printer._printer, "printDocument1").PrintController = toPrinter;
+                    // the preview window has no title of its own; one is given here to find it
+                    Ui.Get<PrintPreviewDialog>(printer._printer, "printPreviewDialog1").Text = "Podgląd";
+                    using (new Ui.Answers()
+                        .On("Print", f => f.AcceptButton.PerformClick())
+                        .On("Podgląd", f =>
+                        {
+                            var control = ((PrintPreviewDialog)f).PrintPreviewControl;
+                            for (int i = 0; i < 100 && Ui.Get<PreviewPageInfo[]>(control, "page_infos") == null; i++)
+                            {
+                                Application.DoEvents();
+                                Thread.Sleep(20);
+                            }
+                            PreviewPageInfo[] pages = Ui.Get<PreviewPageInfo[]>(control, "page_infos");
+                            previewPages.Add(pages.Length);
+                            printedWhileOpen.Add(toPrinter.Pages);
+                            var page = (Bitmap)pages.FirstOrDefault()?.Image;
+                            for (int x = 0; page != null && x < page.Width && !ink; x += 3)
+                                for (int y = 0; y < page.Height / 4 && !ink; y += 3)
+                                    ink = page.GetPixel(x, y).R < 128;
+                            f.DialogResult = result;
+                        })
+                        .On("Błąd", DialogResult.OK))
+                    {
+                        Ui.Get<ToolStripMenuItem>(list, "print_previewToolStripMenuItem").PerformClick();
+                    }
+                };
+                preview(DialogResult.OK);
+                // the program's end (INIT.UNLOAD) disposes the printer but not the list's font (every
+                // form's default font); a print after it makes the printer anew
+                printer.Dispose();
+                fontUsable = list.Font.GetHeight() > 0;
+                preview(DialogResult.Cancel);
                 list.Close();
-                // the list's font is every form's default font; INIT.UNLOAD (the program's end, in
-                // the start tests) would dispose it with the printer
-                Ui.Set(printer._printer, "_font", null);
             });
-            Assert.Equal(0, printedWhileOpen);
-            Assert.Equal(1, previewPages);
             Assert.True(ink);
-            Assert.Equal(1, toPrinter.Pages);
+            Assert.True(fontUsable);
+            Assert.Equal(new[] { 2, 2 }, previewPages);
+            Assert.Equal(new[] { 0, 2 }, printedWhileOpen);
+            Assert.Equal(2, toPrinter.Pages);
         }
 
         [Fact]

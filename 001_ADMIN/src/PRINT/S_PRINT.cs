@@ -88,7 +88,8 @@ namespace ADMIN.PRINT
             bool pion = true;
             bool poziom = true;
             // The values for copies, fitting, DPI and the two direction options are read here, but
-            // only printer, paper, margins and orientation are applied to the document.
+            // only printer, paper, margins and orientation are applied to the document; with the
+            // default-printer mode on, the system's default printer is used, not the saved name.
             drukarka = Config.ReadValue(machine, "PrinterName", drukarka);
             strona = Config.ReadValue(machine, "PageName", strona);
             default_p = Config.ReadBoolValue(machine, "UseDefaultPrinter", default_p);
@@ -102,7 +103,7 @@ namespace ADMIN.PRINT
 
             // The printer is set before the paper sizes are listed, so the list comes from the
             // configured printer. When no paper name matches, the document keeps its current size.
-            printDocument1.PrinterSettings.PrinterName = drukarka;
+            printDocument1.PrinterSettings.PrinterName = default_p ? printer.GetDefaultPrinterName() : drukarka;
             foreach (PaperSize item in printDocument1.DefaultPageSettings.PrinterSettings.PaperSizes)
 			{
                 if (item.PaperName == strona)
@@ -144,8 +145,7 @@ namespace ADMIN.PRINT
         {
             if (_init)
                 _printer.Dispose();
-            else
-                _init = false;
+            _init = false;
         }
         /// <summary>
         /// Drukuje raport zawarty w kontrolce DataGridView
@@ -275,13 +275,11 @@ namespace ADMIN.PRINT
         /// </summary>
         public void Dispose()
         {
-            // The font passed in by the caller is kept in _font and disposed here together with
-            // the dialogs and the document.
+            // The font passed in by the caller is kept in _font only while printing; it stays the
+            // caller's, so only the dialogs and the document are disposed here.
             printPreviewDialog1.Dispose();
             printDialog1.Dispose();
             printDocument1.Dispose();
-            if (_font != null)
-                _font.Dispose();
         }
         /// <summary>
         /// Procedura drukowania kolejnej strony wydruku. Wydruk odbywa się do końca strony lub zakończenia danych do wydruku
@@ -377,7 +375,8 @@ namespace ADMIN.PRINT
                     pocx = x + lm;
                     break;
             }
-            g.DrawString(tekst, myfont, new System.Drawing.SolidBrush(C), pocx, y);
+            using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(C))
+                g.DrawString(tekst, myfont, brush, pocx, y);
         }
         /// <summary>
         /// Rysuje zawartość kontrolki DataGridView
@@ -393,9 +392,10 @@ namespace ADMIN.PRINT
         {
             // Lets a caller draw the grid into its own print job. The caller passes in the current
             // page and page count and gets back whether more pages follow; curr_row is reset to 0
-            // on every call.
+            // on page 1, and each later page goes on from the first row not yet drawn.
             curr_page = cp;
-            curr_row = 0;
+            if (cp == 1)
+                curr_row = 0;
             pages = p;
             g = e.Graphics;
             _font = f;
@@ -536,9 +536,11 @@ namespace ADMIN.PRINT
                                     g.DrawRectangle(Pens.Black, Xx, Yy, 10, 10);
                                     if (Convert.ToBoolean(value) == true)
                                     {
-                                        System.Drawing.Pen ppp = new System.Drawing.Pen(Color.Black, 2);
-                                        g.DrawLine(ppp, Xx + 2, Yy + 5, Xx + 5, Yy + 8);
-                                        g.DrawLine(ppp, Xx + 8, Yy + 3, Xx + 5, Yy + 8);
+                                        using (System.Drawing.Pen ppp = new System.Drawing.Pen(Color.Black, 2))
+                                        {
+                                            g.DrawLine(ppp, Xx + 2, Yy + 5, Xx + 5, Yy + 8);
+                                            g.DrawLine(ppp, Xx + 8, Yy + 3, Xx + 5, Yy + 8);
+                                        }
                                     }
                                 }
                                 else
@@ -672,6 +674,11 @@ namespace ADMIN.PRINT
                     printDocument1.PrintController = drukarka_kontroler;
                     if (podglad == DialogResult.OK)
                     {
+                        // The preview ran the pages through and left the counters at its last
+                        // page, so the print starts again from page one.
+                        curr_page = 1;
+                        curr_row = 0;
+                        pages = 1;
                         printDocument1.Print();
                     }
                 }

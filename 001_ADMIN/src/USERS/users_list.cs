@@ -171,11 +171,11 @@ namespace ADMIN.USERS
             this.uEmail.ReadOnly = true;
             this.uEmail.Width = 200;
             this.Aktywny.DataPropertyName = "Aktywny";
-            this.Aktywny.FalseValue = "1";
+            this.Aktywny.FalseValue = "0";
             this.Aktywny.HeaderText = "Aktywny";
             this.Aktywny.Name = "Aktywny";
             this.Aktywny.ReadOnly = true;
-            this.Aktywny.TrueValue = "0";
+            this.Aktywny.TrueValue = "1";
             this.toolStrip1.ImageScalingSize = new Size(20, 20);
             this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripButtonADD, this.toolStripSeparator3, this.toolStripButtonEDIT, this.toolStripSeparator2, this.toolStripButtonDEL, this.toolStripSeparator1, this.toolStripDropDownButton1, this.toolStripSeparator4, this.toolStripLabel1, this.toolStripComboBox1 });
             this.toolStrip1.Location = new Point(0, 0);
@@ -484,13 +484,14 @@ namespace ADMIN.USERS
             // Setting the index raises SelectedIndexChanged, which performs the first fillMe and
             // sets the delete button for the active view.
             this.toolStripComboBox1.SelectedIndex = 0;
-            // Keeps a restored form width no wider than the primary screen's working area.
+            this.LOAD_GRID();
+            // Keeps a restored form width no wider than the primary screen's working area; after
+            // LOAD_GRID, which restores the saved size again.
             if (base.Width > Screen.PrimaryScreen.WorkingArea.Width)
             {
                 base.Width = Screen.PrimaryScreen.WorkingArea.Width;
                 base.Left = 0;
             }
-            this.LOAD_GRID();
         }
 
         private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
