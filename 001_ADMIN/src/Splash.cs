@@ -181,9 +181,11 @@ namespace ADMIN {
                         if (MessageBox.Show("Nie można połączyć się z bazą danych.\r\nNależy skonfigurować połączenie z serwerem SQL i bazą.\r\nBez poprawnego połączenia program nie może zostać uruchomiony.\r\n \r\nCzy chcesz teraz uruchomić moduł zarządzania bazami danych ?\r\nPo konfiguracji program uruchomi się od nowa.", "BŁĄD", MessageBoxButtons.YesNo, MessageBoxIcon.Hand) == DialogResult.Yes) {
                             Hide();
                             if (new DB_Cfg().ShowDialog() == DialogResult.Yes) {
-                                // UNLOAD runs before Restart.
+                                // UNLOAD runs before Restart, which ends this run and closes this
+                                // form, so nothing more runs here.
                                 INIT.UNLOAD();
                                 Application.Restart();
+                                return;
                             }
                             else {
                                 INIT.Exit(true);
@@ -233,6 +235,7 @@ namespace ADMIN {
                         }
                         INIT.UNLOAD();
                         Application.Restart();
+                        return;
                     }
                     else {
                         INIT.Exit(true);
