@@ -21,7 +21,7 @@ namespace ADMIN
             {
                 if (!PROCKI.textIsEmptyOrWhite(URL))
                 {
-                    if (!URL.StartsWith("http"))
+                    if (!URL.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !URL.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                     {
                         URL = PROCKI.removeBeginBackslashesAndSlashes(PROCKI.removeBeginChar(URL, ':'));
                         URL = "http://" + URL;
@@ -43,16 +43,15 @@ namespace ADMIN
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(URL);
                 // GetResponse throws on error status codes, so those end in the catch and return
                 // "".
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 // Get the stream containing all content returned by the requested server.
-                StreamReader reader = new StreamReader(response.GetResponseStream());
-                // Read the content fully up to the end.
-                string jsonResponse = reader.ReadToEnd();
-                reader.Close();
-                reader.Dispose();
-                response.Close();
-                // Return the content to the caller.
-                return jsonResponse;
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                {
+                    // Read the content fully up to the end; both are closed also when it fails.
+                    string jsonResponse = reader.ReadToEnd();
+                    // Return the content to the caller.
+                    return jsonResponse;
+                }
             }
             catch (Exception e)
             {
@@ -86,23 +85,20 @@ namespace ADMIN
                 objRequest.ContentLength = lbPostBuffer.Length;
 
                 //pobieramy strumien dzieki ktoremu wyslemy
-                Stream objPostData = objRequest.GetRequestStream();
-                objPostData.Write(lbPostBuffer, 0, lbPostBuffer.Length);
-                objPostData.Close();
+                using (Stream objPostData = objRequest.GetRequestStream())
+                    objPostData.Write(lbPostBuffer, 0, lbPostBuffer.Length);
 
                 //tworzymy obiekt response
-                WebResponse objResponse = objRequest.GetResponse();
+                using (WebResponse objResponse = objRequest.GetResponse())
                 //pobieramy strumien zawierajacy odpowiedz serwera
-                Stream receiveStream = objResponse.GetResponseStream();
+                using (Stream receiveStream = objResponse.GetResponseStream())
                 //rezultat odczytujemy za pomoca StreamReader 
-                StreamReader readStream = new StreamReader(receiveStream);
-                string Response = readStream.ReadToEnd();
-                //nalezy pamietac o zamknieciu zasobow
-                readStream.Close();
-                receiveStream.Close();
-                objResponse.Close();
-
-                return Response;
+                using (StreamReader readStream = new StreamReader(receiveStream))
+                {
+                    //zasoby sa zamykane rowniez przy bledzie
+                    string Response = readStream.ReadToEnd();
+                    return Response;
+                }
             }
             catch (Exception e)
             {

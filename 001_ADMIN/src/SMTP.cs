@@ -77,7 +77,15 @@ namespace ADMIN
                 mailMessage.Subject = Subject;
                 mailMessage.Body = BODY;
                 mailMessage.IsBodyHtml = IsHTML;
-                client.Send(mailMessage);
+                try
+                {
+                    client.Send(mailMessage);
+                }
+                finally
+                {
+                    mailMessage.Dispose();
+                    client.Dispose();
+                }
                 return true;
             }
             catch (Exception e)
@@ -140,36 +148,45 @@ namespace ADMIN
                     }
 
                 mailMessage.IsBodyHtml = IsHTML;
-                client.Send(mailMessage);
-                // After a successful send every attachment is disposed, which releases the files
-                // they were opened from. Attachments passed in by the caller are disposed too, so
-                // the caller cannot reuse them. Cleanup errors are swallowed so they cannot turn a
-                // sent message into a false result.
                 try
                 {
-                    if (mailMessage.Attachments != null)
+                    client.Send(mailMessage);
+                }
+                finally
+                {
+                    // After the send, sent or not, every attachment is disposed, which releases the
+                    // files they were opened from, and so are the message and the client.
+                    // Attachments passed in by the caller are disposed too, so the caller cannot
+                    // reuse them. Cleanup errors are swallowed so they cannot turn a sent message
+                    // into a false result.
+                    try
                     {
-                        foreach (var a in mailMessage.Attachments)
+                        if (mailMessage.Attachments != null)
                         {
-                            a.Dispose();
+                            foreach (var a in mailMessage.Attachments)
+                            {
+                                a.Dispose();
+                            }
+                        }
+                        mailMessage.Dispose();
+                        client.Dispose();
+                    }
+                    catch
+                    {
+                    }
+                    try
+                    {
+                        if (atachments != null)
+                        {
+                            foreach (var a in atachments)
+                            {
+                                a.Dispose();
+                            }
                         }
                     }
-                }
-                catch
-                {
-                }
-                try
-                {
-                    if (atachments != null)
+                    catch
                     {
-                        foreach (var a in atachments)
-                        {
-                            a.Dispose();
-                        }
                     }
-                }
-                catch
-                {
                 }
                 return true;
             }

@@ -147,6 +147,9 @@ namespace DRANOLIO.Tests
             SMTP.Port = 1;
             Assert.False(SMTP.SendMessage("odbiorca@example.com", "Port " + id, body, false));
             Assert.Contains("refused", SMTP.lastError);
+            // a send that fails lets go of the attachment's file too
+            Assert.False(SMTP.SendMessageA("odbiorca@example.com", "Port " + id, body, false, given));
+            File.WriteAllText(given, "nowy raport");
         }
 
         /// <summary>Serves one request: echoes method and body, or 404 for /brak.</summary>
