@@ -256,7 +256,7 @@ namespace DRANOLIO.Tests
 
             string missing = RunTest(() => new DB_Test(Db.Server, false, "Brak" + name, "sa", Db.Password)).Text;
             Assert.Contains("Krok 1. - Test połączenia - Ok.", missing);
-            Assert.Contains("Krok 2. - Sprawdzanie bazy danych - Błąd.\r\nZapytanie o bazę danych zwróciło wartość:\r\nCannot open database \"Brak" + name + "\"", missing);
+            Assert.Contains("Krok 2. - Sprawdzanie bazy danych - Błąd\r\nBrak wybranej bazy danych.", missing);
             Assert.EndsWith("Test nie przebiegł pomyślnie - wystąpiły błędy\r\n", missing);
         }
 

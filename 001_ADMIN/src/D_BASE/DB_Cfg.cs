@@ -122,6 +122,7 @@ namespace ADMIN.D_BASE
 			{
 				var frm = new DB_Cfg_conn_Str();
 				frm.ShowDialog();
+				frm.Dispose();
 
 				// The config is written whatever the dialog returned, including when it was
 				// cancelled.
@@ -142,6 +143,7 @@ namespace ADMIN.D_BASE
 			{
 				var frm = new DB_InstallScript();
 				frm.ShowDialog();
+				frm.Dispose();
 
 				Config.WriteConfig();
 
@@ -162,6 +164,7 @@ namespace ADMIN.D_BASE
 				// No WriteConfig here, because the test only reads the settings.
 				var frm = new DB_Test();
 				frm.ShowDialog();
+				frm.Dispose();
 
 
 			}
@@ -180,6 +183,7 @@ namespace ADMIN.D_BASE
 			{
 				var frm = new DB_Attach();
 				frm.ShowDialog();
+				frm.Dispose();
 
 				Config.WriteConfig();
 
@@ -212,6 +216,7 @@ namespace ADMIN.D_BASE
 			{
 				var frm = new DB_Detach();
 				frm.ShowDialog();
+				frm.Dispose();
 
 				Config.WriteConfig();
 			}
@@ -227,6 +232,7 @@ namespace ADMIN.D_BASE
 			{
 				var frm = new DB_SQLScript();
 				frm.ShowDialog();
+				frm.Dispose();
 
 				Config.WriteConfig();
 			}

@@ -162,6 +162,7 @@ DROP DATABASE [#DB#]
 
 ".Replace("#DB#", textBoxDatabase.Text), strconn2);
                                         db.DB_ExecuteNonQuery(); 
+                                        db.Dispose();
                                     }
 
                                     // The old .mdf and .ldf are removed first because CREATE
@@ -376,7 +377,7 @@ select name from master.dbo.sysdatabases where name='#DB#'
         {
             if (!checkBox2.Checked)
             {
-                string s1 = File.OpenText(textBoxScriptFile.Text).ReadToEnd();
+                string s1 = File.ReadAllText(textBoxScriptFile.Text);
 
                 addLog("Krok " + step + ". - Instalacja tabel bazy danych ... ");
                 // The script is sent whole as one command. "[dbo]." is rewritten to the owner,

@@ -60,12 +60,21 @@ namespace ADMIN.D_BASE
             {
                 // Clears the placeholder text before rows are appended.
                 textBoxRESULT.Text = "";
-                while (db.myReader.Read())
+                try
                 {
-                    string line = "";
-                    for (int i = 0; i < db.myReader.FieldCount; i++)
-                        line += db.myReader[i].ToString() + ";";
-                    textBoxRESULT.Text += line + Environment.NewLine;
+                    while (db.myReader.Read())
+                    {
+                        string line = "";
+                        for (int i = 0; i < db.myReader.FieldCount; i++)
+                            line += db.myReader[i].ToString() + ";";
+                        textBoxRESULT.Text += line + Environment.NewLine;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // A failure while the rows are read is shown as the other errors are, and the
+                    // reader is still disposed below.
+                    textBoxRESULT.Text += "Wystąpił błąd:" + Environment.NewLine + ex.Message;
                 }
             }
 

@@ -196,7 +196,9 @@ namespace ADMIN.D_BASE
 		private bool TestStep2()
 		{
 
-			var Con = ConnectionString.GenerateConnString(this.serwer, this.winAuth, this.dbase, this.username, this.pass);
+			// The query reads the server's list of databases, so it connects to the server alone: a
+			// connection to a missing database would fail before the query runs.
+			var Con = ConnectionString.GenerateConnString(this.serwer, this.winAuth, "", this.username, this.pass);
 
 
 			addLog("\r\nKrok 2. Sprawdzam bazę danych: " + dbase);
