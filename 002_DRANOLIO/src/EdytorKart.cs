@@ -122,8 +122,8 @@ namespace DRANOLIO
 			listBoxRFID.Items.Clear();
 			if (!string.IsNullOrEmpty(cards))
 			{
-				string[] array = cards.Split(new string[1] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-				foreach (string text in array)
+				string[] lines = cards.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+				foreach (string text in lines)
 				{
 					if (!jest(text))
 					{
@@ -131,9 +131,7 @@ namespace DRANOLIO
 					}
 				}
 			}
-			Label label = label2;
-			int count = listBoxRFID.Items.Count;
-			label.Text = count + " kart";
+			label2.Text = listBoxRFID.Items.Count + " kart";
 		}
 
 		/// <summary>
@@ -196,8 +194,7 @@ namespace DRANOLIO
 		{
 			try
 			{
-				string text = string.Empty;
-				text = textBox_Card_Number_10H.Text.Replace(" ", "");
+				string text = textBox_Card_Number_10H.Text.Replace(" ", "");
 				// Setting Text moves the caret, so its position and the selection the user made are
 				// saved here and restored after reformatting; a caret at the end stays at the end,
 				// behind the spaces added.
@@ -212,51 +209,45 @@ namespace DRANOLIO
 				}
 				textBox_Card_Number_10H.Text = ToNiceNR(text);
 				textBox_Card_Number_10H.Select(atEnd ? textBox_Card_Number_10H.Text.Length : selectionStart, selectionLength);
-				int num = text.Length;
-				byte[] array = new byte[5];
-				// Digits are paired from the right into array[4] downwards; an odd leftover digit
+				int digits = text.Length;
+				byte[] code = new byte[5];
+				// Digits are paired from the right into code[4] downwards; an odd leftover digit
 				// forms its own byte. "1A2B3" gives 00 00 01 A2 B3, and empty text leaves all
 				// zeros.
-				int num2 = 4;
-				for (int i = 0; i < num; i++)
+				int index = 4;
+				for (int i = 0; i < digits; i++)
 				{
 					int length = 1;
-					int num3 = num - 1 - i;
-					if (num3 != 0)
+					int start = digits - 1 - i;
+					if (start != 0)
 					{
-						num3--;
+						start--;
 						length = 2;
 						i++;
 					}
-					array[num2] = Convert.ToByte(text.Substring(num3, length), 16);
-					num2--;
+					code[index] = Convert.ToByte(text.Substring(start, length), 16);
+					index--;
 				}
 				textBox_Card_Number_10H.ForeColor = Color.BlueViolet;
 				textBox_Card_Number_8H10D.ForeColor = Color.BlueViolet;
 				textBox_Card_Number_6H10D.ForeColor = Color.BlueViolet;
 				textBox_Card_Number_2H.ForeColor = Color.BlueViolet;
 				textBox_Card_Number_4H.ForeColor = Color.BlueViolet;
-				string text2 = string.Empty;
 				// Bytes 1..4 big-endian. The int product wraps when byte 1 is 0x80 or more and the
 				// uint cast restores it in an unchecked context. 12 34 56 78 gives "0305419896";
 				// byte 0 appears in no decimal view.
-				uint num4 = (uint)((((array[1] * 256 + array[2]) * 256 + array[3]) * 256 + array[4]));
-				text2 = string.Empty + num4.ToString("D10");
-				textBox_Card_Number_8H10D.Text = text2;
+				uint value = (uint)(((code[1] * 256 + code[2]) * 256 + code[3]) * 256 + code[4]);
+				textBox_Card_Number_8H10D.Text = value.ToString("D10");
 				textBox_Card_Number_8H10D.Update();
 				// Bytes 2..4: 34 56 78 gives "0003430008".
-				num4 = (uint)(((array[2] * 256 + array[3]) * 256 + array[4]));
-				text2 = string.Empty + num4.ToString("D10");
-				textBox_Card_Number_6H10D.Text = text2;
+				value = (uint)((code[2] * 256 + code[3]) * 256 + code[4]);
+				textBox_Card_Number_6H10D.Text = value.ToString("D10");
 				textBox_Card_Number_6H10D.Update();
 				// Byte 2 alone as three digits (0x34 gives "052"), then bytes 3..4 as five digits
 				// (0x5678 gives "22136").
-				num4 = array[2];
-				text2 = string.Empty + num4.ToString("D3");
-				textBox_Card_Number_2H.Text = text2;
+				textBox_Card_Number_2H.Text = code[2].ToString("D3");
 				textBox_Card_Number_2H.Update();
-				text2 = string.Empty + (array[3] * 256 + array[4]).ToString("D5");
-				textBox_Card_Number_4H.Text = text2;
+				textBox_Card_Number_4H.Text = (code[3] * 256 + code[4]).ToString("D5");
 				textBox_Card_Number_4H.Update();
 			}
 			catch (Exception)
@@ -299,42 +290,38 @@ namespace DRANOLIO
 			cardsColor(Color.BlueViolet);
 			try
 			{
-				uint num = 0u;
 				string text = string.Empty;
-				num = Convert.ToUInt32(textBox_Card_Number_4H.Text);
-				uint num2 = Convert.ToUInt32(textBox_Card_Number_2H.Text);
-				if (num2 > 255)
+				uint value4H = Convert.ToUInt32(textBox_Card_Number_4H.Text);
+				uint value2H = Convert.ToUInt32(textBox_Card_Number_2H.Text);
+				if (value2H > 255)
 				{
-					num2 = 255u;
+					value2H = 255u;
 				}
-				if (num > 65535)
+				if (value4H > 65535)
 				{
-					num = 65535u;
+					value4H = 65535u;
 				}
-				textBox_Card_Number_2H.Text = num2.ToString();
-				textBox_Card_Number_4H.Text = num.ToString();
+				textBox_Card_Number_2H.Text = value2H.ToString();
+				textBox_Card_Number_4H.Text = value4H.ToString();
 				// Bytes 0 and 1 are always zero here: 52 and 22136 give "00 00 34 56 78".
-				byte[] array = new byte[5]
+				byte[] code = new byte[]
 				{
 					0,
 					0,
-					(byte)(num2 & 0xFF),
-					(byte)((num & 0xFFFFu) / 256 & 0xFF),
-					(byte)(num & 0xFF)
+					(byte)(value2H & 0xFF),
+					(byte)((value4H & 0xFFFFu) / 256 & 0xFF),
+					(byte)(value4H & 0xFF)
 				};
-				text = string.Empty;
 				for (int i = 0; i < 5; i++)
 				{
-					text += array[i].ToString("X2");
+					text += code[i].ToString("X2");
 				}
 				textBox_Card_Number_10H.Text = ToNiceNR(text);
 				textBox_Card_Number_10H.Update();
-				num = (uint)((((array[1] * 256 + array[2]) * 256 + array[3]) * 256 + array[4]));
-				text = string.Empty + num.ToString("D10");
-				textBox_Card_Number_8H10D.Text = text;
+				uint value = (uint)(((code[1] * 256 + code[2]) * 256 + code[3]) * 256 + code[4]);
+				textBox_Card_Number_8H10D.Text = value.ToString("D10");
 				textBox_Card_Number_8H10D.Update();
-				text = string.Empty + (((array[2] * 256 + array[3]) * 256 + array[4])).ToString("D10");
-				textBox_Card_Number_6H10D.Text = text;
+				textBox_Card_Number_6H10D.Text = ((code[2] * 256 + code[3]) * 256 + code[4]).ToString("D10");
 				textBox_Card_Number_6H10D.Update();
 			}
 			catch (Exception)
@@ -351,39 +338,33 @@ namespace DRANOLIO
 				string text = string.Empty;
 				// Parsed as ulong because ten digits can exceed uint; the value is then clamped to
 				// 0xFFFFFF, the largest three-byte code.
-				ulong num = Convert.ToUInt64(textBox_Card_Number_6H10D.Text);
-				if (num > 16777215)
+				ulong entered = Convert.ToUInt64(textBox_Card_Number_6H10D.Text);
+				if (entered > 16777215)
 				{
-					num = 16777215uL;
-					textBox_Card_Number_6H10D.Text = num.ToString("D10");
+					entered = 16777215uL;
+					textBox_Card_Number_6H10D.Text = entered.ToString("D10");
 				}
-				uint num2 = (uint)num;
-				byte[] array = new byte[5]
+				uint value = (uint)entered;
+				byte[] code = new byte[]
 				{
 					0,
 					0,
-					(byte)((num2 & 0xFFFFFFu) / 65536u & 0xFF),
-					(byte)((num2 & 0xFFFFu) / 256 & 0xFF),
-					(byte)(num2 & 0xFF)
+					(byte)((value & 0xFFFFFFu) / 65536u & 0xFF),
+					(byte)((value & 0xFFFFu) / 256 & 0xFF),
+					(byte)(value & 0xFF)
 				};
-				num2 %= 65536u;
-				text = string.Empty;
 				for (int i = 0; i < 5; i++)
 				{
-					text += array[i].ToString("X2");
+					text += code[i].ToString("X2");
 				}
 				textBox_Card_Number_10H.Text = ToNiceNR(text);
 				textBox_Card_Number_10H.Update();
-				num2 = (uint)((((array[1] * 256 + array[2]) * 256 + array[3]) * 256 + array[4]));
-				text = string.Empty + num2.ToString("D10");
-				textBox_Card_Number_8H10D.Text = text;
+				value = (uint)(((code[1] * 256 + code[2]) * 256 + code[3]) * 256 + code[4]);
+				textBox_Card_Number_8H10D.Text = value.ToString("D10");
 				textBox_Card_Number_8H10D.Update();
-				num2 = array[2];
-				text = string.Empty + num2.ToString("D3");
-				textBox_Card_Number_2H.Text = text;
+				textBox_Card_Number_2H.Text = code[2].ToString("D3");
 				textBox_Card_Number_2H.Update();
-				text = string.Empty + (array[3] * 256 + array[4]).ToString("D5");
-				textBox_Card_Number_4H.Text = text;
+				textBox_Card_Number_4H.Text = (code[3] * 256 + code[4]).ToString("D5");
 				textBox_Card_Number_4H.Update();
 			}
 			catch (Exception)
@@ -400,40 +381,33 @@ namespace DRANOLIO
 				string text = string.Empty;
 				// Parsed as ulong so a ten-digit entry above 4294967295 is clamped instead of
 				// throwing; byte 0 is reset to zero.
-				ulong num = Convert.ToUInt64(textBox_Card_Number_8H10D.Text);
-				if (num > uint.MaxValue)
+				ulong entered = Convert.ToUInt64(textBox_Card_Number_8H10D.Text);
+				if (entered > uint.MaxValue)
 				{
-					num = uint.MaxValue;
-					textBox_Card_Number_8H10D.Text = num.ToString("D10");
+					entered = uint.MaxValue;
+					textBox_Card_Number_8H10D.Text = entered.ToString("D10");
 				}
-				uint num2 = (uint)num;
-				byte[] array = new byte[5]
+				uint value = (uint)entered;
+				byte[] code = new byte[]
 				{
 					0,
-					(byte)((num2 & 0xFFFFFFFFu) / 16777216u & 0xFF),
-					(byte)((num2 & 0xFFFFFFu) / 65536u & 0xFF),
-					(byte)((num2 & 0xFFFFu) / 256 & 0xFF),
-					(byte)(num2 & 0xFF)
+					(byte)(value / 16777216u & 0xFF),
+					(byte)((value & 0xFFFFFFu) / 65536u & 0xFF),
+					(byte)((value & 0xFFFFu) / 256 & 0xFF),
+					(byte)(value & 0xFF)
 				};
-				num2 %= 16777216u;
-				num2 %= 65536u;
-				text = string.Empty;
 				for (int i = 0; i < 5; i++)
 				{
-					text += array[i].ToString("X2");
+					text += code[i].ToString("X2");
 				}
 				textBox_Card_Number_10H.Text = ToNiceNR(text);
 				textBox_Card_Number_10H.Update();
-				num2 = (uint)(((array[2] * 256 + array[3]) * 256 + array[4]));
-				text = string.Empty + num2.ToString("D10");
-				textBox_Card_Number_6H10D.Text = text;
+				value = (uint)((code[2] * 256 + code[3]) * 256 + code[4]);
+				textBox_Card_Number_6H10D.Text = value.ToString("D10");
 				textBox_Card_Number_6H10D.Update();
-				num2 = array[2];
-				text = string.Empty + num2.ToString("D3");
-				textBox_Card_Number_2H.Text = text;
+				textBox_Card_Number_2H.Text = code[2].ToString("D3");
 				textBox_Card_Number_2H.Update();
-				text = string.Empty + (array[3] * 256 + array[4]).ToString("D5");
-				textBox_Card_Number_4H.Text = text;
+				textBox_Card_Number_4H.Text = (code[3] * 256 + code[4]).ToString("D5");
 				textBox_Card_Number_4H.Update();
 			}
 			catch (Exception)
@@ -473,11 +447,10 @@ namespace DRANOLIO
 		{
 			try
 			{
-				string text = string.Empty;
-				text = textBox_Card_Number_10H.Text.Replace(" ", "");
-				int length = text.Length;
+				string text = textBox_Card_Number_10H.Text.Replace(" ", "");
+				int digits = text.Length;
 				// Only a full 5-byte code of exactly ten hex digits is written.
-				if (length != 10)
+				if (digits != 10)
 				{
 					pictureBox_ReaderStatus.Image = Resources.image_green;
 					label_Reader_Status.Text = "Błąd zapisu - zły kod karty";
@@ -491,20 +464,20 @@ namespace DRANOLIO
 					errorProvider1.SetError(textBox_Card_Number_10H, "Zły kod karty");
 					return;
 				}
-				byte[] array = new byte[5];
-				int num = 4;
-				for (int i = 0; i < length; i++)
+				byte[] code = new byte[5];
+				int index = 4;
+				for (int i = 0; i < digits; i++)
 				{
-					int length2 = 1;
-					int num2 = length - 1 - i;
-					if (num2 != 0)
+					int length = 1;
+					int start = digits - 1 - i;
+					if (start != 0)
 					{
-						num2--;
-						length2 = 2;
+						start--;
+						length = 2;
 						i++;
 					}
-					array[num] = Convert.ToByte(text.Substring(num2, length2), 16);
-					num--;
+					code[index] = Convert.ToByte(text.Substring(start, length), 16);
+					index--;
 				}
 				// The reader calls run on the UI thread, so Update forces the red state to paint
 				// before they begin.
@@ -518,7 +491,7 @@ namespace DRANOLIO
 				label_Reader_Status.Update();
 				pictureBox_ReaderStatus.Image = Resources.image_blue;
 				pictureBox_ReaderStatus.Update();
-				byte[] array2 = new byte[16];
+				byte[] card_password = new byte[16];
 				ushort type = 0;
 				// Locking passes type 1 and sets the first four bytes of the password buffer to this
 				// installation's lock password (8 hex digits, kept encrypted in Config.ini and drawn
@@ -538,28 +511,28 @@ namespace DRANOLIO
 						Config.WriteConfig();
 					}
 					for (int k = 0; k < 4; k++)
-						array2[k] = Convert.ToByte(haslo.Substring(2 * k, 2), 16);
+						card_password[k] = Convert.ToByte(haslo.Substring(2 * k, 2), 16);
 				}
 				// A return of 4 when reading word 1 is taken as an EM4305 card; any other result
 				// gets the T5557 write.
 				byte[] card_data = new byte[128];
 				if (s_em4305_readWord(h_Reader, 0, 1, card_data) != 4)
 				{
-					s_emid_WriteT5557(h_Reader, array, type, array2);
+					s_emid_WriteT5557(h_Reader, code, type, card_password);
 				}
 				else
 				{
 					label_Reader_Status.Text = "Bieżące karty dla standardu EM4305 ";
 					label_Reader_Status.ForeColor = Color.ForestGreen;
 					label_Reader_Status.Update();
-					s_emid_WriteEM4305(h_Reader, array, type, array2);
+					s_emid_WriteEM4305(h_Reader, code, type, card_password);
 				}
 				// Up to three read-backs; success needs return value 5 and all five bytes equal to
 				// what was written. The third miss reports failure.
 				for (int j = 0; j < 3; j++)
 				{
 					byte[] emid_number = new byte[128];
-					if (s_emid_read(h_Reader, emid_number) == 5 && emid_number[0] == array[0] && emid_number[1] == array[1] && emid_number[2] == array[2] && emid_number[3] == array[3] && emid_number[4] == array[4])
+					if (s_emid_read(h_Reader, emid_number) == 5 && emid_number[0] == code[0] && emid_number[1] == code[1] && emid_number[2] == code[2] && emid_number[3] == code[3] && emid_number[4] == code[4])
 					{
 						cardsColor(Color.ForestGreen);
 						label_Reader_Status.Text = "Zapisano !!!";
@@ -662,8 +635,8 @@ namespace DRANOLIO
 				pictureBox_ReaderStatus.Update();
 				for (int i = 0; i < 3; i++)
 				{
-					byte[] array = new byte[128];
-					if (s_emid_read(h_Reader, array) == 5)
+					byte[] emid_number = new byte[128];
+					if (s_emid_read(h_Reader, emid_number) == 5)
 					{
 						textBox_Card_Number_10H.ForeColor = Color.ForestGreen;
 						textBox_Card_Number_8H10D.ForeColor = Color.ForestGreen;
@@ -673,24 +646,19 @@ namespace DRANOLIO
 						string text = string.Empty;
 						for (int j = 0; j < 5; j++)
 						{
-							text += ((int)array[j]).ToString("X2");
+							text += emid_number[j].ToString("X2");
 						}
 						textBox_Card_Number_10H.Text = ToNiceNR(text);
 						textBox_Card_Number_10H.Update();
-						uint num = (uint)((((array[1] * 256 + array[2]) * 256 + array[3]) * 256 + array[4]));
-						text = string.Empty + num.ToString("D10");
-						textBox_Card_Number_8H10D.Text = text;
+						uint value = (uint)(((emid_number[1] * 256 + emid_number[2]) * 256 + emid_number[3]) * 256 + emid_number[4]);
+						textBox_Card_Number_8H10D.Text = value.ToString("D10");
 						textBox_Card_Number_8H10D.Update();
-						num = (uint)(((array[2] * 256 + array[3]) * 256 + array[4]));
-						text = string.Empty + num.ToString("D10");
-						textBox_Card_Number_6H10D.Text = text;
+						value = (uint)((emid_number[2] * 256 + emid_number[3]) * 256 + emid_number[4]);
+						textBox_Card_Number_6H10D.Text = value.ToString("D10");
 						textBox_Card_Number_6H10D.Update();
-						num = array[2];
-						text = string.Empty + num.ToString("D3");
-						textBox_Card_Number_2H.Text = text;
+						textBox_Card_Number_2H.Text = emid_number[2].ToString("D3");
 						textBox_Card_Number_2H.Update();
-						text = string.Empty + (array[3] * 256 + array[4]).ToString("D5");
-						textBox_Card_Number_4H.Text = text;
+						textBox_Card_Number_4H.Text = (emid_number[3] * 256 + emid_number[4]).ToString("D5");
 						textBox_Card_Number_4H.Update();
 						label_Reader_Status.Text = "Odczytano !!!";
 						label_Reader_Status.ForeColor = Color.ForestGreen;
@@ -786,8 +754,7 @@ namespace DRANOLIO
 		private string allowCharsOnly(string v)
 		{
 			string text = "";
-			string text2 = v;
-			foreach (char c in text2)
+			foreach (char c in v)
 			{
 				if (isCharAllowed(c))
 				{
