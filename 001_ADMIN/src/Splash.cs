@@ -22,7 +22,7 @@ namespace ADMIN {
         /// This is a number of ticks, not milliseconds. For example, stepsSpeed 30 and WaitAfterRun
         /// 3 give 1000/30*3 = 100 ticks, and 100 * 30 ms = 3 s.
         /// </summary>
-        private int TimerWaiting = ((int)((1000.0 / (((double)INIT.stepsSpeed) * 1.0)) * INIT.WaitAfterRun));
+        private int TimerWaiting = (int)(1000.0 / INIT.stepsSpeed * INIT.WaitAfterRun);
         private int dbErrors;
         /// <summary>
         /// This starts at 4, so the first failure reports 3 attempts left and the fourth failure
@@ -63,10 +63,10 @@ namespace ADMIN {
         /// </summary>
         public void RememberMeCFG() {
             checkBox1.Visible = INIT.AllowRememberMe;
-            if (!(INIT.AllowRememberMe)) {
-                _maxHeight = (MaxHeight - 20);
-                myButtonCancel.Top = (myButtonCancel.Top - 20);
-                myButtonLogin.Top = (myButtonLogin.Top - 20);
+            if (!INIT.AllowRememberMe) {
+                _maxHeight = MaxHeight - 20;
+                myButtonCancel.Top -= 20;
+                myButtonLogin.Top -= 20;
             }
         }
 
@@ -75,7 +75,7 @@ namespace ADMIN {
             // The form starts at 305 px, which hides the login area. timerLogin grows it in 20 px
             // steps and moves Top up by 10 px per step to stay centred. From 305 to 480 that is 9
             // steps, ending at 485, which is then clamped to 480.
-            Height = 0x131;
+            Height = 305;
             myProgressBarLoading.Maximum = INIT.MaxSteps;
             myProgressBarLoading.Value = 1;
             timerInit.Interval = INIT.stepsSpeed;
@@ -132,7 +132,7 @@ namespace ADMIN {
                     // running.
                     if (Process.GetProcessesByName(currentProcess.ProcessName).Length > 1) {
                         Log.Add("---------- UWAGA ----\r\n");
-                        MessageBox.Show("Program jest już uruchomiony !!!", currentProcess.ProcessName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show("Program jest już uruchomiony !!!", currentProcess.ProcessName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         Log.Add("-------------------------------\r\n");
                         DialogResult = DialogResult.Ignore;
                         INIT.Exit(true);
@@ -141,7 +141,7 @@ namespace ADMIN {
                 INIT.INITIALIZE();
                 // This is recomputed after INIT.INITIALIZE() so that it uses the values current
                 // after that call.
-                TimerWaiting = ((int)((1000.0 / (((double)INIT.stepsSpeed) * 1.0)) * INIT.WaitAfterRun));
+                TimerWaiting = (int)(1000.0 / INIT.stepsSpeed * INIT.WaitAfterRun);
                 if (fastRun) {
                     TimerWaiting = 0;
                 }
@@ -152,10 +152,9 @@ namespace ADMIN {
                 if (TimerWaiting > 0) {
                     button2.Visible = true;
                     TimerWaiting -= 1;
-                    string text = "Inicjalizacja ...";
                     // This shows whole seconds left, truncated. For example, 50 ticks * 30 ms =
                     // 1.5 s shows as 1.
-                    label2.Text = text + (int)(TimerWaiting * INIT.stepsSpeed / 1000.0);
+                    label2.Text = "Inicjalizacja ..." + (int)(TimerWaiting * INIT.stepsSpeed / 1000.0);
                     timerInit.Start();
                     return;
                 }
@@ -172,13 +171,13 @@ namespace ADMIN {
                 // 10 s). Then the check runs again, and a second failure asks the user. Step stays
                 // at 2 throughout because of the early returns.
                 if (INIT.UseDB && (dbErrors == 0 || (dbErrors * INIT.stepsSpeed) >= 10000)) {
-                    if (!(INIT.CheckDBConnection())) {
+                    if (!INIT.CheckDBConnection()) {
                         dbErrors += 1;
                         if (dbErrors<=1) {
                             timerInit.Start();
                             return;
                         }
-                        if (MessageBox.Show("Nie można połączyć się z bazą danych.\r\nNależy skonfigurować połączenie z serwerem SQL i bazą.\r\nBez poprawnego połączenia program nie może zostać uruchomiony.\r\n \r\nCzy chcesz teraz uruchomić moduł zarządzania bazami danych ?\r\nPo konfiguracji program uruchomi się od nowa.", "BŁĄD", MessageBoxButtons.YesNo, MessageBoxIcon.Hand) == DialogResult.Yes) {
+                        if (MessageBox.Show("Nie można połączyć się z bazą danych.\r\nNależy skonfigurować połączenie z serwerem SQL i bazą.\r\nBez poprawnego połączenia program nie może zostać uruchomiony.\r\n \r\nCzy chcesz teraz uruchomić moduł zarządzania bazami danych ?\r\nPo konfiguracji program uruchomi się od nowa.", "BŁĄD", MessageBoxButtons.YesNo, MessageBoxIcon.Error) == DialogResult.Yes) {
                             Hide();
                             if (new DB_Cfg().ShowDialog() == DialogResult.Yes) {
                                 // UNLOAD runs before Restart, which ends this run and closes this
@@ -207,18 +206,18 @@ namespace ADMIN {
                 SetStep(step, "Sprawdzam użytkowników ...");
                 if (INIT.UseDB && INIT.DBCheckAuthority) {
                     if (CHECK_DB.IS_TABLE_EXISTS(UserController.USERS_TABLE)) {
-                        DB_PROCKI db_procki = new DB_PROCKI(("SELECT COUNT(1)  FROM [" + UserController.USERS_TABLE + "]"), ConnectionString.GetConnString());
-                        object obj2 = db_procki.DB_ExecuteScalar();
+                        DB_PROCKI db_procki = new DB_PROCKI("SELECT COUNT(1)  FROM [" + UserController.USERS_TABLE + "]", ConnectionString.GetConnString());
+                        object userCount = db_procki.DB_ExecuteScalar();
                         db_procki.Dispose();
                         // A null or DBNull result, a non-int result, or a count of zero or less
                         // are all treated as no users.
-                        if ((PROCKI.isDBNull(obj2) || (!(obj2 is int)) || ((int)obj2 <= 0))) {
-                            if (MessageBox.Show("Nie znaleziono żadnego użytkownika.\r\nCzy chcesz aby program utworzył konto administratora?\r\n\r\nOpcja zalecana", "Uwaga !!!", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes) {
+                        if (PROCKI.isDBNull(userCount) || !(userCount is int) || (int)userCount <= 0) {
+                            if (MessageBox.Show("Nie znaleziono żadnego użytkownika.\r\nCzy chcesz aby program utworzył konto administratora?\r\n\r\nOpcja zalecana", "Uwaga !!!", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) {
                                 if (UserController.AddAdminToEmptyTable()) {
-                                    MessageBox.Show("Utworzono administratora.\r\nNazwa użytkownika : admin\r\nHasło: admin\r\nZaleca się zmianę hasła po zalogowaniu", "UWAGA", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    MessageBox.Show("Utworzono administratora.\r\nNazwa użytkownika : admin\r\nHasło: admin\r\nZaleca się zmianę hasła po zalogowaniu", "UWAGA", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
                                 else {
-                                    MessageBox.Show("Nie utworzono użytkownika.\r\nWystąpił błąd. Wezwij administratora.", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    MessageBox.Show("Nie utworzono użytkownika.\r\nWystąpił błąd. Wezwij administratora.", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     INIT.Exit(true);
                                 }
                             }
@@ -227,11 +226,11 @@ namespace ADMIN {
                             }
                         }
                     }
-                    else if (MessageBox.Show("Nie znaleziono tabel bazy danych dotyczących użytkowników.\r\nCzy chcesz aby program utworzył tabele z domyślnymi ustawieniami?\r\n\r\nOpcja zalecana\r\nPo dodaniu tabel program uruchomi się od nowa.", "Uwaga !!!", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes) {
+                    else if (MessageBox.Show("Nie znaleziono tabel bazy danych dotyczących użytkowników.\r\nCzy chcesz aby program utworzył tabele z domyślnymi ustawieniami?\r\n\r\nOpcja zalecana\r\nPo dodaniu tabel program uruchomi się od nowa.", "Uwaga !!!", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) {
                         // The admin is added only if the table was created. The program restarts
                         // whatever the outcome.
                         if (UserController.Create_USERS_Table() && UserController.AddAdminToEmptyTable()) {
-                            MessageBox.Show("Utworzono administratora.\r\nNazwa użytkownika : admin\r\nHasło: admin\r\nZaleca się zmianę hasła po zalogowaniu", "UWAGA", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBox.Show("Utworzono administratora.\r\nNazwa użytkownika : admin\r\nHasło: admin\r\nZaleca się zmianę hasła po zalogowaniu", "UWAGA", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                         INIT.UNLOAD();
                         Application.Restart();
@@ -244,7 +243,7 @@ namespace ADMIN {
                     // TryLogInRemembered is evaluated first, so it runs even when AllowRememberMe
                     // is off. On this path timerInit is not restarted here. Only a successful
                     // login click resumes the steps.
-                    if (!(UserController.TryLogInRemembered()) || !(INIT.AllowRememberMe)) {
+                    if (!UserController.TryLogInRemembered() || !INIT.AllowRememberMe) {
                         timerLogin.Start();
                         step++;
                         return;
@@ -273,7 +272,7 @@ namespace ADMIN {
                 timerOpacity.Stop();
                 // In splash-only mode the steps never start; only button1 or Escape closes the
                 // form.
-                if (!(_only_SPLASH)) {
+                if (!_only_SPLASH) {
                     if (no_halt) {
                         timerInit_Tick(null, null);
                     }
@@ -306,22 +305,22 @@ namespace ADMIN {
             // success.
             if (!isLoggedIn) {
                 errorProvider1.Clear();
-                bool flag = false;
+                bool is_error = false;
                 if (PROCKI.textIsEmptyOrWhite(textBox1)) {
                     errorProvider1.SetError(textBox1, "Podaj nazwę użytkownika !!!");
-                    flag = true;
+                    is_error = true;
                 }
                 if (PROCKI.textIsEmptyOrWhite(textBox2)) {
                     errorProvider1.SetError(textBox2, "Podaj hasło !!!");
-                    flag = true;
+                    is_error = true;
                 }
                 // This runs even after the empty check. SetError replaces the earlier text, so an
                 // empty password shows "too short".
                 if (textBox2.Text.Length < 2) {
                     errorProvider1.SetError(textBox2, "Hasło jest za krótkie");
-                    flag = true;
+                    is_error = true;
                 }
-                if (!(flag)) {
+                if (!is_error) {
                     if (UserController.Login(textBox1.Text, textBox2.Text)) {
                         Log.Add("LOGOWANIE ... OK");
                         label8.Text = "Zalogowany !!!";
@@ -450,82 +449,82 @@ namespace ADMIN {
             timerOpacity.Tick += new EventHandler(timerOpacity_Tick);
             label4.AutoSize = true;
             label4.BackColor = Color.Transparent;
-            label4.Font = new Font("Microsoft Sans Serif", 7.8f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
+            label4.Font = new Font("Microsoft Sans Serif", 7.8f, FontStyle.Bold, GraphicsUnit.Point, 238);
             label4.ForeColor = Color.Yellow;
-            label4.Location = new Point(3, 0x100);
+            label4.Location = new Point(3, 256);
             label4.Name = "label4";
             label4.Size = new Size(80, 13);
             label4.TabIndex = 9;
             label4.Text = "(c)'2015 A.B.";
             label3.AutoSize = true;
             label3.BackColor = Color.Transparent;
-            label3.Font = new Font("Microsoft Sans Serif", 21f, FontStyle.Regular, GraphicsUnit.Point, 0xee);
+            label3.Font = new Font("Microsoft Sans Serif", 21f, FontStyle.Regular, GraphicsUnit.Point, 238);
             label3.ForeColor = Color.Yellow;
-            label3.Location = new Point(12, 0x45);
+            label3.Location = new Point(12, 69);
             label3.Name = "label3";
-            label3.Size = new Size(0x7b, 0x20);
+            label3.Size = new Size(123, 32);
             label3.TabIndex = 8;
             label3.Text = "Program";
-            myProgressBarLoading.Location = new Point(13, 0x22);
+            myProgressBarLoading.Location = new Point(13, 34);
             myProgressBarLoading.Maximum = 10;
             myProgressBarLoading.Name = "myProgressBarLoading";
-            myProgressBarLoading.Size = new Size(0x15a, 0x13);
+            myProgressBarLoading.Size = new Size(346, 19);
             myProgressBarLoading.TabIndex = 6;
             myProgressBarLoading.Value = 1;
             label2.BackColor = Color.Transparent;
-            label2.Font = new Font("Microsoft Sans Serif", 7.8f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
+            label2.Font = new Font("Microsoft Sans Serif", 7.8f, FontStyle.Bold, GraphicsUnit.Point, 238);
             label2.ForeColor = Color.Yellow;
-            label2.Location = new Point(13, 0x39);
+            label2.Location = new Point(13, 57);
             label2.Name = "label2";
-            label2.Size = new Size(0x15a, 0x21);
+            label2.Size = new Size(346, 33);
             label2.TabIndex = 7;
             label2.Text = "Odczytuję konfigurację ...";
             label2.TextAlign = ContentAlignment.TopRight;
             label1.BackColor = Color.Transparent;
-            label1.Font = new Font("Microsoft Sans Serif", 7.8f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
+            label1.Font = new Font("Microsoft Sans Serif", 7.8f, FontStyle.Bold, GraphicsUnit.Point, 238);
             label1.ForeColor = Color.Yellow;
             label1.Location = new Point(10, 0);
             label1.Name = "label1";
-            label1.Size = new Size(0xca, 0x1f);
+            label1.Size = new Size(202, 31);
             label1.TabIndex = 5;
             label1.Text = "Uruchamiam program";
             label1.TextAlign = ContentAlignment.BottomLeft;
-            textBox1.BackColor = Color.FromArgb(0xff, 0xff, 0xc0);
+            textBox1.BackColor = Color.FromArgb(255, 255, 192);
             textBox1.BorderStyle = BorderStyle.FixedSingle;
-            textBox1.Font = new Font("Microsoft Sans Serif", 10.2f, FontStyle.Regular, GraphicsUnit.Point, 0xee);
-            textBox1.Location = new Point(0x218, 0x143);
+            textBox1.Font = new Font("Microsoft Sans Serif", 10.2f, FontStyle.Regular, GraphicsUnit.Point, 238);
+            textBox1.Location = new Point(536, 323);
             textBox1.Margin = new Padding(2);
             textBox1.Name = "textBox1";
-            textBox1.Size = new Size(170, 0x17);
+            textBox1.Size = new Size(170, 23);
             textBox1.TabIndex = 10;
             textBox1.KeyDown += new KeyEventHandler(textBox1_KeyDown);
-            textBox2.BackColor = Color.FromArgb(0xff, 0xff, 0xc0);
+            textBox2.BackColor = Color.FromArgb(255, 255, 192);
             textBox2.BorderStyle = BorderStyle.FixedSingle;
-            textBox2.Font = new Font("Microsoft Sans Serif", 10.2f, FontStyle.Regular, GraphicsUnit.Point, 0xee);
-            textBox2.Location = new Point(0x218, 0x166);
+            textBox2.Font = new Font("Microsoft Sans Serif", 10.2f, FontStyle.Regular, GraphicsUnit.Point, 238);
+            textBox2.Location = new Point(536, 358);
             textBox2.Margin = new Padding(2);
             textBox2.Name = "textBox2";
             textBox2.PasswordChar = '●';
-            textBox2.Size = new Size(170, 0x17);
+            textBox2.Size = new Size(170, 23);
             textBox2.TabIndex = 11;
             textBox2.KeyDown += new KeyEventHandler(textBox2_KeyDown);
             label5.BackColor = Color.Transparent;
-            label5.Font = new Font("Microsoft Sans Serif", 10.2f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
+            label5.Font = new Font("Microsoft Sans Serif", 10.2f, FontStyle.Bold, GraphicsUnit.Point, 238);
             label5.ForeColor = Color.White;
-            label5.Location = new Point(0x12b, 0x143);
+            label5.Location = new Point(299, 323);
             label5.Margin = new Padding(2, 0, 2, 0);
             label5.Name = "label5";
-            label5.Size = new Size(0xe8, 0x1b);
+            label5.Size = new Size(232, 27);
             label5.TabIndex = 12;
             label5.Text = "Nazwa użytkownika";
             label5.TextAlign = ContentAlignment.MiddleRight;
             label6.BackColor = Color.Transparent;
-            label6.Font = new Font("Microsoft Sans Serif", 10.2f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
+            label6.Font = new Font("Microsoft Sans Serif", 10.2f, FontStyle.Bold, GraphicsUnit.Point, 238);
             label6.ForeColor = Color.White;
-            label6.Location = new Point(0x12f, 0x166);
+            label6.Location = new Point(303, 358);
             label6.Margin = new Padding(2, 0, 2, 0);
             label6.Name = "label6";
-            label6.Size = new Size(0xe4, 0x1b);
+            label6.Size = new Size(228, 27);
             label6.TabIndex = 13;
             label6.Text = "Hasło";
             label6.TextAlign = ContentAlignment.MiddleRight;
@@ -536,11 +535,11 @@ namespace ADMIN {
             myButtonCancel.Font = new Font("Microsoft Sans Serif", 10f, FontStyle.Bold);
             myButtonCancel.Image = Resources.Very_Small_Symbol_Delete;
             myButtonCancel.ImageAlign = ContentAlignment.MiddleLeft;
-            myButtonCancel.Location = new Point(0x280, 0x1a2);
+            myButtonCancel.Location = new Point(640, 418);
             myButtonCancel.Margin = new Padding(1);
             myButtonCancel.Name = "myButtonCancel";
             myButtonCancel.Padding = new Padding(8, 2, 2, 2);
-            myButtonCancel.Size = new Size(130, 0x30);
+            myButtonCancel.Size = new Size(130, 48);
             myButtonCancel.TabIndex = 14;
             myButtonCancel.Text = "        Anuluj";
             myButtonCancel.TextAlign = ContentAlignment.MiddleRight;
@@ -553,57 +552,57 @@ namespace ADMIN {
             myButtonLogin.Font = new Font("Microsoft Sans Serif", 10f, FontStyle.Bold);
             myButtonLogin.Image = Resources.Very_Small_Symbol_Check;
             myButtonLogin.ImageAlign = ContentAlignment.MiddleLeft;
-            myButtonLogin.Location = new Point(0x1cb, 0x1a2);
+            myButtonLogin.Location = new Point(459, 418);
             myButtonLogin.Margin = new Padding(1);
             myButtonLogin.Name = "myButtonLogin";
             myButtonLogin.Padding = new Padding(8, 2, 2, 2);
-            myButtonLogin.Size = new Size(130, 0x30);
+            myButtonLogin.Size = new Size(130, 48);
             myButtonLogin.TabIndex = 13;
             myButtonLogin.Text = "Zaloguj";
             myButtonLogin.TextAlign = ContentAlignment.MiddleRight;
             myButtonLogin.UseVisualStyleBackColor = false;
             myButtonLogin.Click += new EventHandler(myButtonLogin_Click);
             label7.BackColor = Color.Transparent;
-            label7.Font = new Font("Microsoft Sans Serif", 21f, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Point, 0xee);
+            label7.Font = new Font("Microsoft Sans Serif", 21f, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Point, 238);
             label7.ForeColor = Color.Navy;
-            label7.Location = new Point(0x5f, 5);
+            label7.Location = new Point(95, 5);
             label7.Name = "label7";
-            label7.Size = new Size(0x2b0, 0x40);
-            label7.TabIndex = 0x114;
+            label7.Size = new Size(688, 64);
+            label7.TabIndex = 276;
             label7.Text = "Program";
             label7.TextAlign = ContentAlignment.MiddleRight;
             timerLogin.Interval = 30;
             timerLogin.Tick += new EventHandler(timerLogin_Tick);
             checkBox1.AutoSize = true;
             checkBox1.BackColor = Color.Transparent;
-            checkBox1.Font = new Font("Microsoft Sans Serif", 7.8f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
+            checkBox1.Font = new Font("Microsoft Sans Serif", 7.8f, FontStyle.Bold, GraphicsUnit.Point, 238);
             checkBox1.ForeColor = Color.Navy;
-            checkBox1.Location = new Point(0x213, 0x17f);
+            checkBox1.Location = new Point(531, 383);
             checkBox1.Margin = new Padding(2);
             checkBox1.Name = "checkBox1";
-            checkBox1.Size = new Size(0x95, 0x11);
+            checkBox1.Size = new Size(149, 17);
             checkBox1.TabIndex = 12;
             checkBox1.Text = "Włącz autologowanie";
             checkBox1.UseVisualStyleBackColor = false;
             checkBox1.Visible = false;
             label8.AutoSize = true;
             label8.BackColor = Color.Transparent;
-            label8.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
+            label8.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Bold, GraphicsUnit.Point, 238);
             label8.ForeColor = Color.Navy;
-            label8.Location = new Point(2, 0x138);
+            label8.Location = new Point(2, 312);
             label8.Margin = new Padding(2, 0, 2, 0);
             label8.Name = "label8";
-            label8.Size = new Size(0x5f, 20);
-            label8.TabIndex = 0x116;
+            label8.Size = new Size(95, 20);
+            label8.TabIndex = 278;
             label8.Text = "Logowanie";
             label9.BackColor = Color.Transparent;
-            label9.Font = new Font("Microsoft Sans Serif", 9f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
-            label9.ForeColor = Color.FromArgb(0xff, 0xc0, 0xc0);
-            label9.Location = new Point(380, 0x12d);
+            label9.Font = new Font("Microsoft Sans Serif", 9f, FontStyle.Bold, GraphicsUnit.Point, 238);
+            label9.ForeColor = Color.FromArgb(255, 192, 192);
+            label9.Location = new Point(380, 301);
             label9.Margin = new Padding(2, 0, 2, 0);
             label9.Name = "label9";
-            label9.Size = new Size(0x169, 0x13);
-            label9.TabIndex = 0x117;
+            label9.Size = new Size(361, 19);
+            label9.TabIndex = 279;
             label9.Text = "Nieprawidłowe logowanie masz jeszcze 3 próby";
             label9.TextAlign = ContentAlignment.MiddleLeft;
             label9.Visible = false;
@@ -611,12 +610,12 @@ namespace ADMIN {
             errorProvider1.ContainerControl = this;
             label10.AutoSize = true;
             label10.BackColor = Color.Transparent;
-            label10.Font = new Font("Microsoft Sans Serif", 10f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
+            label10.Font = new Font("Microsoft Sans Serif", 10f, FontStyle.Bold, GraphicsUnit.Point, 238);
             label10.ForeColor = Color.Navy;
-            label10.Location = new Point(3, 0x1b9);
+            label10.Location = new Point(3, 441);
             label10.Margin = new Padding(2, 0, 2, 0);
             label10.Name = "label10";
-            label10.Size = new Size(0x51, 0x11);
+            label10.Size = new Size(81, 17);
             label10.TabIndex = 280;
             label10.Text = "userName";
             label10.Visible = false;
@@ -626,12 +625,12 @@ namespace ADMIN {
             button1.Font = new Font("Microsoft Sans Serif", 10f);
             button1.Image = Resources.Very_Small_Symbol_Check;
             button1.ImageAlign = ContentAlignment.MiddleLeft;
-            button1.Location = new Point(0x280, 0xe1);
+            button1.Location = new Point(640, 225);
             button1.Margin = new Padding(1);
             button1.Name = "button1";
             button1.Padding = new Padding(8, 2, 2, 2);
-            button1.Size = new Size(130, 0x30);
-            button1.TabIndex = 0x119;
+            button1.Size = new Size(130, 48);
+            button1.TabIndex = 281;
             button1.Text = "OK";
             button1.TextAlign = ContentAlignment.MiddleRight;
             button1.UseVisualStyleBackColor = false;
@@ -643,40 +642,40 @@ namespace ADMIN {
             panel1.Controls.Add(myProgressBarLoading);
             panel1.Controls.Add(label1);
             panel1.Controls.Add(label2);
-            panel1.Location = new Point(0x19b, 0xb7);
+            panel1.Location = new Point(411, 183);
             panel1.Margin = new Padding(2);
             panel1.Name = "panel1";
-            panel1.Size = new Size(0x170, 0x5f);
-            panel1.TabIndex = 0x11a;
+            panel1.Size = new Size(368, 95);
+            panel1.TabIndex = 282;
             button2.BackColor = Color.Gainsboro;
             button2.FlatAppearance.BorderColor = Color.Gray;
             button2.FlatStyle = FlatStyle.Flat;
-            button2.Location = new Point(0xda, 5);
+            button2.Location = new Point(218, 5);
             button2.Name = "button2";
-            button2.Size = new Size(0x8d, 0x17);
+            button2.Size = new Size(141, 23);
             button2.TabIndex = 8;
             button2.Text = "Pomiń czas oczekiwania";
             button2.UseVisualStyleBackColor = false;
             button2.Visible = false;
             button2.Click += new EventHandler(button2_Click);
             label11.BackColor = Color.Transparent;
-            label11.Font = new Font("Microsoft Sans Serif", 7.8f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
+            label11.Font = new Font("Microsoft Sans Serif", 7.8f, FontStyle.Bold, GraphicsUnit.Point, 238);
             label11.ForeColor = Color.Yellow;
-            label11.Location = new Point(0x1a, 0x6f);
+            label11.Location = new Point(26, 111);
             label11.Name = "label11";
-            label11.Size = new Size(0x155, 0x7d);
-            label11.TabIndex = 0x11b;
+            label11.Size = new Size(341, 125);
+            label11.TabIndex = 283;
             label11.Text = "Additional info";
             pictureBox1.BackColor = Color.Transparent;
             pictureBox1.Image = Resources.logo;
             pictureBox1.Location = new Point(8, 5);
             pictureBox1.Name = "pictureBox1";
-            pictureBox1.Size = new Size(0x51, 0x3d);
+            pictureBox1.Size = new Size(81, 61);
             pictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
-            pictureBox1.TabIndex = 0x11c;
+            pictureBox1.TabIndex = 284;
             pictureBox1.TabStop = false;
             AutoScaleMode = AutoScaleMode.None;
-            BackColor = Color.FromArgb(0x40, 0x40, 0x40);
+            BackColor = Color.FromArgb(64, 64, 64);
             BackgroundImage = Resources.splash;
             BackgroundImageLayout = ImageLayout.None;
             ClientSize = new Size(790, 480);
@@ -706,7 +705,7 @@ namespace ADMIN {
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Splash";
             TopMost = true;
-            TransparencyKey = Color.FromArgb(0xff, 0, 0x80);
+            TransparencyKey = Color.FromArgb(255, 0, 128);
             Load += new EventHandler(Splash_Load);
             ((ISupportInitialize)errorProvider1).EndInit();
             panel1.ResumeLayout(false);
