@@ -43,11 +43,9 @@ namespace ADMIN.USERS
 
         private void drukujToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string[] strArray1 = new string[] { "WYDRUK UŻYTKOWNIKÓW ", null, null, null };
             // Index 1 and index 2 get their own suffix. Index 0, or no selection, falls to the
             // active-accounts wording.
-            strArray1[1] = (this.toolStripComboBox1.SelectedIndex == 1) ? " -  usunięci z bazy." : ((this.toolStripComboBox1.SelectedIndex == 2) ? " - wszyscy." : " - aktualnie zatrudnieni.");
-            string nazwa_wydruku = string.Concat(strArray1);
+            string nazwa_wydruku = "WYDRUK UŻYTKOWNIKÓW " + ((this.toolStripComboBox1.SelectedIndex == 1) ? " -  usunięci z bazy." : ((this.toolStripComboBox1.SelectedIndex == 2) ? " - wszyscy." : " - aktualnie zatrudnieni."));
             // Differs from the preview handler only in the first argument passed to printer.print.
             printer.print(false, true, nazwa_wydruku, ref this.dataGridView1, base.Font);
         }
@@ -62,18 +60,18 @@ namespace ADMIN.USERS
             db.DB_Add_Param("p4", GroupController.listaUprawnien[4]);
             // View index to filter: 0 gives p5=0 and p6=0, active only. 1 gives p5=1 and p6=0,
             // deleted only. 2 gives p5=0 and p6=1, every account.
-            int num = 0;
-            int num2 = 0;
+            int deleted = 0;
+            int all = 0;
             if (this.toolStripComboBox1.SelectedIndex == 1)
             {
-                num = 1;
+                deleted = 1;
             }
             if (this.toolStripComboBox1.SelectedIndex == 2)
             {
-                num2 = 1;
+                all = 1;
             }
-            db.DB_Add_Param("p5", num);
-            db.DB_Add_Param("p6", num2);
+            db.DB_Add_Param("p5", deleted);
+            db.DB_Add_Param("p6", all);
             // Grid columns pick their fields from this table by DataPropertyName, so the query's
             // column aliases must match them.
             // Aktywny comes back as an int; the check box column (under Mono) and the print's tick
@@ -134,14 +132,14 @@ namespace ADMIN.USERS
             this.dataGridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView1.Columns.AddRange(new DataGridViewColumn[] { this.uID, this.uName, this.uLogin, this.uAccessLevel, this.uEmail, this.Aktywny });
             this.dataGridView1.EditMode = DataGridViewEditMode.EditProgrammatically;
-            this.dataGridView1.Location = new Point(0x13, 0x22);
+            this.dataGridView1.Location = new Point(19, 34);
             this.dataGridView1.Margin = new Padding(4);
             this.dataGridView1.MultiSelect = false;
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.ReadOnly = true;
-            this.dataGridView1.RowHeadersWidth = 0x19;
+            this.dataGridView1.RowHeadersWidth = 25;
             this.dataGridView1.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.dataGridView1.Size = new Size(0x3e7, 0x215);
+            this.dataGridView1.Size = new Size(999, 533);
             this.dataGridView1.TabIndex = 0;
             this.dataGridView1.CellDoubleClick += new DataGridViewCellEventHandler(this.dataGridView1_CellDoubleClick);
             this.dataGridView1.RowPrePaint += new DataGridViewRowPrePaintEventHandler(this.dataGridView1_RowPrePaint);
@@ -180,7 +178,7 @@ namespace ADMIN.USERS
             this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripButtonADD, this.toolStripSeparator3, this.toolStripButtonEDIT, this.toolStripSeparator2, this.toolStripButtonDEL, this.toolStripSeparator1, this.toolStripDropDownButton1, this.toolStripSeparator4, this.toolStripLabel1, this.toolStripComboBox1 });
             this.toolStrip1.Location = new Point(0, 0);
             this.toolStrip1.Name = "toolStrip1";
-            this.toolStrip1.Size = new Size(0x407, 0x19);
+            this.toolStrip1.Size = new Size(1031, 25);
             this.toolStrip1.TabIndex = 1;
             this.toolStrip1.Text = "Pokaż użytkowników :";
             this.toolStrip1.ItemClicked += new ToolStripItemClickedEventHandler(this.toolStrip1_ItemClicked);
@@ -188,62 +186,62 @@ namespace ADMIN.USERS
             this.toolStripButtonADD.Image = (Image)resources.GetObject("toolStripButtonADD.Image");
             this.toolStripButtonADD.ImageTransparentColor = Color.Magenta;
             this.toolStripButtonADD.Name = "toolStripButtonADD";
-            this.toolStripButtonADD.Size = new Size(0x6f, 0x16);
+            this.toolStripButtonADD.Size = new Size(111, 22);
             this.toolStripButtonADD.Text = "Dodaj użytkownika";
             this.toolStripButtonADD.Click += new EventHandler(this.toolStripButton1_Click);
             this.toolStripSeparator3.Name = "toolStripSeparator3";
-            this.toolStripSeparator3.Size = new Size(6, 0x19);
+            this.toolStripSeparator3.Size = new Size(6, 25);
             this.toolStripButtonEDIT.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.toolStripButtonEDIT.Image = (Image)resources.GetObject("toolStripButtonEDIT.Image");
             this.toolStripButtonEDIT.ImageTransparentColor = Color.Magenta;
             this.toolStripButtonEDIT.Name = "toolStripButtonEDIT";
-            this.toolStripButtonEDIT.Size = new Size(0x72, 0x16);
+            this.toolStripButtonEDIT.Size = new Size(114, 22);
             this.toolStripButtonEDIT.Text = "Edytuj Użytkownika";
             this.toolStripButtonEDIT.Click += new EventHandler(this.toolStripButton2_Click);
             this.toolStripSeparator2.Name = "toolStripSeparator2";
-            this.toolStripSeparator2.Size = new Size(6, 0x19);
+            this.toolStripSeparator2.Size = new Size(6, 25);
             this.toolStripButtonDEL.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.toolStripButtonDEL.Image = (Image)resources.GetObject("toolStripButtonDEL.Image");
             this.toolStripButtonDEL.ImageTransparentColor = Color.Magenta;
             this.toolStripButtonDEL.Name = "toolStripButtonDEL";
-            this.toolStripButtonDEL.Size = new Size(0x6b, 0x16);
+            this.toolStripButtonDEL.Size = new Size(107, 22);
             this.toolStripButtonDEL.Text = "Usuń użytkownika";
             this.toolStripButtonDEL.Click += new EventHandler(this.toolStripButtonDEL_Click);
             this.toolStripSeparator1.Name = "toolStripSeparator1";
-            this.toolStripSeparator1.Size = new Size(6, 0x19);
+            this.toolStripSeparator1.Size = new Size(6, 25);
             this.toolStripDropDownButton1.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.toolStripDropDownButton1.DropDownItems.AddRange(new ToolStripItem[] { this.drukujToolStripMenuItem, this.print_previewToolStripMenuItem });
             this.toolStripDropDownButton1.Image = (Image)resources.GetObject("toolStripDropDownButton1.Image");
             this.toolStripDropDownButton1.ImageTransparentColor = Color.Magenta;
             this.toolStripDropDownButton1.Name = "toolStripDropDownButton1";
-            this.toolStripDropDownButton1.Size = new Size(0x37, 0x16);
+            this.toolStripDropDownButton1.Size = new Size(55, 22);
             this.toolStripDropDownButton1.Text = "Drukuj";
             this.drukujToolStripMenuItem.Name = "drukujToolStripMenuItem";
-            this.drukujToolStripMenuItem.Size = new Size(0xa7, 0x16);
+            this.drukujToolStripMenuItem.Size = new Size(167, 22);
             this.drukujToolStripMenuItem.Text = "Drukuj";
             this.drukujToolStripMenuItem.Click += new EventHandler(this.drukujToolStripMenuItem_Click);
             this.print_previewToolStripMenuItem.Name = "print_previewToolStripMenuItem";
-            this.print_previewToolStripMenuItem.Size = new Size(0xa7, 0x16);
+            this.print_previewToolStripMenuItem.Size = new Size(167, 22);
             this.print_previewToolStripMenuItem.Text = "Podgląd wydruku";
             this.print_previewToolStripMenuItem.Click += new EventHandler(this.print_previewToolStripMenuItem_Click);
             this.toolStripSeparator4.Name = "toolStripSeparator4";
-            this.toolStripSeparator4.Size = new Size(6, 0x19);
+            this.toolStripSeparator4.Size = new Size(6, 25);
             this.toolStripLabel1.Name = "toolStripLabel1";
-            this.toolStripLabel1.Size = new Size(0x7e, 0x16);
+            this.toolStripLabel1.Size = new Size(126, 22);
             this.toolStripLabel1.Text = " Pokaż użytkowników :";
             this.toolStripComboBox1.DropDownStyle = ComboBoxStyle.DropDownList;
             this.toolStripComboBox1.FlatStyle = FlatStyle.Standard;
             this.toolStripComboBox1.Items.AddRange(new object[] { "Aktywnych", "Usuniętych ", "Wszystkich użytkowników" });
             this.toolStripComboBox1.Name = "toolStripComboBox1";
-            this.toolStripComboBox1.Size = new Size(160, 0x19);
+            this.toolStripComboBox1.Size = new Size(160, 25);
             this.toolStripComboBox1.SelectedIndexChanged += new EventHandler(this.toolStripComboBox1_SelectedIndexChanged);
             this.refresh_list_Label.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.refresh_list_Label.AutoSize = true;
-            this.refresh_list_Label.Font = new Font("Microsoft Sans Serif", 7f, FontStyle.Regular, GraphicsUnit.Point, 0xee);
-            this.refresh_list_Label.Location = new Point(0x39e, 0x23f);
+            this.refresh_list_Label.Font = new Font("Microsoft Sans Serif", 7f, FontStyle.Regular, GraphicsUnit.Point, 238);
+            this.refresh_list_Label.Location = new Point(926, 575);
             this.refresh_list_Label.Margin = new Padding(4, 0, 4, 0);
             this.refresh_list_Label.Name = "refresh_list_Label";
-            this.refresh_list_Label.Size = new Size(0x5c, 13);
+            this.refresh_list_Label.Size = new Size(92, 13);
             this.refresh_list_Label.TabIndex = 2;
             this.refresh_list_Label.TabStop = true;
             this.refresh_list_Label.Text = "Odśwież listę  [F5]";
@@ -251,26 +249,26 @@ namespace ADMIN.USERS
             this.refresh_list_Label.LinkClicked += new LinkLabelLinkClickedEventHandler(this.refresh_list_Label_LinkClicked);
             this.linkLabel1.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.linkLabel1.AutoSize = true;
-            this.linkLabel1.Location = new Point(0x10, 0x23c);
+            this.linkLabel1.Location = new Point(16, 572);
             this.linkLabel1.Margin = new Padding(4, 0, 4, 0);
             this.linkLabel1.Name = "linkLabel1";
-            this.linkLabel1.Size = new Size(0x87, 13);
+            this.linkLabel1.Size = new Size(135, 13);
             this.linkLabel1.TabIndex = 12;
             this.linkLabel1.TabStop = true;
             this.linkLabel1.Text = "Skopiuj tabelę do schowka";
             this.linkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
             this.linkLabel_reset_kolumn.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.linkLabel_reset_kolumn.AutoSize = true;
-            this.linkLabel_reset_kolumn.Location = new Point(0x34d, 0x23f);
+            this.linkLabel_reset_kolumn.Location = new Point(845, 575);
             this.linkLabel_reset_kolumn.Name = "linkLabel_reset_kolumn";
-            this.linkLabel_reset_kolumn.Size = new Size(0x43, 13);
+            this.linkLabel_reset_kolumn.Size = new Size(67, 13);
             this.linkLabel_reset_kolumn.TabIndex = 170;
             this.linkLabel_reset_kolumn.TabStop = true;
             this.linkLabel_reset_kolumn.Text = "reset kolumn";
             this.linkLabel_reset_kolumn.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel_reset_kolumn_LinkClicked);
             this.AutoScaleMode = AutoScaleMode.None;
             this.BackColor = Color.White;
-            base.ClientSize = new Size(0x407, 0x257);
+            base.ClientSize = new Size(1031, 599);
             base.Controls.Add(this.linkLabel_reset_kolumn);
             base.Controls.Add(this.linkLabel1);
             base.Controls.Add(this.refresh_list_Label);
@@ -279,7 +277,7 @@ namespace ADMIN.USERS
             base.KeyPreview = true;
             base.Margin = new Padding(4);
             base.MinimizeBox = false;
-            base.MinimumSize = new Size(0x105, 0xea);
+            base.MinimumSize = new Size(261, 234);
             base.Name = "users_list";
             base.ShowIcon = false;
             base.ShowInTaskbar = false;
@@ -316,9 +314,7 @@ namespace ADMIN.USERS
 
         private void print_previewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string[] strArray1 = new string[] { "WYDRUK UŻYTKOWNIKÓW ", null, null, null };
-            strArray1[1] = (this.toolStripComboBox1.SelectedIndex == 1) ? " -  usunięci z bazy." : ((this.toolStripComboBox1.SelectedIndex == 2) ? " - wszyscy." : " - aktualnie zatrudnieni.");
-            string nazwa_wydruku = string.Concat(strArray1);
+            string nazwa_wydruku = "WYDRUK UŻYTKOWNIKÓW " + ((this.toolStripComboBox1.SelectedIndex == 1) ? " -  usunięci z bazy." : ((this.toolStripComboBox1.SelectedIndex == 2) ? " - wszyscy." : " - aktualnie zatrudnieni."));
             printer.print(true, true, nazwa_wydruku, ref this.dataGridView1, base.Font);
         }
 
@@ -373,21 +369,20 @@ namespace ADMIN.USERS
 
         private void toolStripButtonDEL_Click(object sender, EventArgs e)
         {
-            bool flag = true;
+            bool proceed = true;
             // Only a delete from the active view asks for confirmation. A restore from the deleted
             // view goes ahead without asking.
             if ((this.toolStripComboBox1.SelectedIndex == 0) && (MessageBox.Show("Czy na pewno chcesz usunąć wybranego użytkownika ?", "UWAGA !!!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes))
             {
-                flag = false;
+                proceed = false;
             }
-            if (flag)
+            if (proceed)
             {
                 try
                 {
                     if (this.dataGridView1.SelectedRows.Count > 0)
                     {
-                        string nazwa_wydruku;
-                        int num = 1;
+                        string operacja;
                         // The id is read by column name, so it does not depend on the column's
                         // position in the grid.
                         int userID = (int)this.dataGridView1["uID", this.dataGridView1.CurrentRow.Index].Value;
@@ -396,21 +391,21 @@ namespace ADMIN.USERS
                         // the deleted view and restores the account.
                         if (this.toolStripComboBox1.SelectedIndex == 0)
                         {
-                            nazwa_wydruku = "Kasowanie użytkownika";
+                            operacja = "Kasowanie użytkownika";
                             isDeleted = true;
                         }
                         else
                         {
-                            nazwa_wydruku = "Przywracanie skasowanego użytkownika";
+                            operacja = "Przywracanie skasowanego użytkownika";
                         }
                         if (!UserController.DELETE_User(userID, isDeleted))
                         {
-                            Log.Add("[EDYCJA UŻYTKOWNIKÓW] BŁĄD : Nie uaktualniono danych kierowcy w bazie - NIE WYKONANE POPRAWNIE POLECENIE UPDATE zwrócona wartość :" + num.ToString());
+                            Log.Add("[EDYCJA UŻYTKOWNIKÓW] BŁĄD : Nie uaktualniono danych kierowcy w bazie - NIE WYKONANE POPRAWNIE POLECENIE UPDATE zwrócona wartość :1");
                             MessageBox.Show("Błąd - nie zmieniono danych kierowcy.\r\nW razie powtarzania się tego błędu\r\nSkontaktuj sie z administratorem systemu !!!", "BŁĄD !!!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                         else
                         {
-                            Log.Add("[EDYCJA UŻYTKOWNIKÓW] " + nazwa_wydruku + " : [" + userID.ToString() + "]");
+                            Log.Add("[EDYCJA UŻYTKOWNIKÓW] " + operacja + " : [" + userID.ToString() + "]");
                         }
                         // The list is reloaded whether or not the update succeeded.
                         this.fillMe();
