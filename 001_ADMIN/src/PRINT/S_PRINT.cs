@@ -327,7 +327,6 @@ namespace ADMIN.PRINT
                 tekst = tekst + "...";
                 sset = g.MeasureString(tekst, myfont).Width;
             }
-            float szerokosc = g.MeasureString(tekst, myfont).Width;
             // Type 3 draws at x itself, while the default case also adds the left margin lm. Table
             // cells always pass 1, 2 or 3.
             switch (type)
@@ -359,7 +358,6 @@ namespace ADMIN.PRINT
                 tekst = tekst + "...";
                 sset = g.MeasureString(tekst, myfont).Width;
             }
-            float szerokosc = g.MeasureString(tekst, myfont).Width;
             switch (type)
             {
                 case 1:
@@ -466,7 +464,7 @@ namespace ADMIN.PRINT
             // The table header starts 85 units below the top, under the print date, user and title
             // lines, moved down further by yOfs.
             rowPosition = 85 + yOfs;
-            int headerPosition = DrawHeader(boldFont);
+            DrawHeader(boldFont);
             return DrawGridBody();
         }
         /// <summary>
