@@ -18,11 +18,11 @@ namespace ADMIN
         {// metoda zwracajacy nazwe grupy bierzacego aktywnego uzytkownia
             return getUserGroupName((int)UserController.userAccessLevel);
         }
-        public static int getUserAccesLevelByName(string userName)
+        public static int getUserAccesLevelByName(string groupName)
         {// metoda zwracajacy poziom dostepu z podanej nazwy grupy/rangi zwykle w celu sprawdzania czy aktywny uzytkownik ma dostep
             for (int i = 0; i < Length; i++)
             {
-                if (listaUprawnien[i].ToLower() == userName.ToLower()) return i;
+                if (listaUprawnien[i].ToLower() == groupName.ToLower()) return i;
             }
             return (int)uprawnienia.NoAccess;
         }

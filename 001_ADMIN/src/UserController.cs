@@ -78,12 +78,12 @@ GO
             if(error == "" && PROCKI.IsNotNull(o) && ! PROCKI.isDBNull(o))
             {
                 Log.Add("Utworznono tabelę bazy danych " + USERS_TABLE);
-                return true;;
+                return true;
             }
             else
             {
                 Log.Add("Nie utworznono tabeli bazy danych " + USERS_TABLE + "błąd\r\n" + error);
-                return false;;
+                return false;
             }
         }
         public static bool AddAdminToEmptyTable()

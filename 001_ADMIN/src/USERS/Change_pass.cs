@@ -22,20 +22,20 @@ namespace ADMIN.USERS
                 v_pass_ident_label.Visible = false;
                 v_new_pass_conf_label.Visible = false;
                 errorProvider1.Clear();
-                bool flag = true;
+                bool is_valid = true;
                 if (new_pass_conf_textBox.Text == "")
                 {
                     v_new_pass_conf_label.Visible = true;
                     ActiveControl = new_pass_conf_textBox;
                     v_new_pass_conf_label.Text = "Należy potwierdzić hasło !!!";
-                    flag = false;
+                    is_valid = false;
                     errorProvider1.SetError(new_pass_conf_textBox, v_new_pass_conf_label.Text);
                 }
                 if (new_pass_textBox.Text == "")
                 {
                     v_new_pass_label.Visible = true;
                     ActiveControl = new_pass_textBox;
-                    flag = false;
+                    is_valid = false;
                     v_new_pass_label.Text = "Należy podać Nowe Hasło !!!";
                     errorProvider1.SetError(new_pass_textBox, v_new_pass_label.Text);
                 }
@@ -43,7 +43,7 @@ namespace ADMIN.USERS
                 {
                     v_new_pass_label.Visible = true;
                     ActiveControl = new_pass_textBox;
-                    flag = false;
+                    is_valid = false;
                     v_new_pass_label.Text = "Nowe Hasło jest za krótkie (min. 4 znaki) !!!";
                     errorProvider1.SetError(new_pass_textBox, v_new_pass_label.Text);
                 }
@@ -52,14 +52,14 @@ namespace ADMIN.USERS
                     v_pass_ident_label.Visible = true;
                     ActiveControl = new_pass_conf_textBox;
                     new_pass_conf_textBox.Text = "";
-                    flag = false;
+                    is_valid = false;
                     errorProvider1.SetError(new_pass_conf_textBox, v_pass_ident_label.Text);
                 }
                 if (old_pass_textBox.Text == "")
                 {
                     v_old_pass_label.Visible = true;
                     ActiveControl = old_pass_textBox;
-                    flag = false;
+                    is_valid = false;
                     v_old_pass_label.Text = "Należy podać Stare Hasło !!!";
                     errorProvider1.SetError(old_pass_textBox, v_old_pass_label.Text);
                 }
@@ -67,7 +67,7 @@ namespace ADMIN.USERS
                 {
                     v_old_pass_label.Visible = true;
                     ActiveControl = old_pass_textBox;
-                    flag = false;
+                    is_valid = false;
                     v_old_pass_label.Text = "Stare Hasło jest nieprawidłowe !!!";
                     errorProvider1.SetError(old_pass_textBox, v_old_pass_label.Text);
                 }
@@ -75,7 +75,7 @@ namespace ADMIN.USERS
                 {
                     v_user_label.Visible = true;
                     ActiveControl = username_textBox;
-                    flag = false;
+                    is_valid = false;
                     v_user_label.Text = "Nalezy podać Login użytkownika";
                     errorProvider1.SetError(username_textBox, v_user_label.Text);
                 }
@@ -83,11 +83,11 @@ namespace ADMIN.USERS
                 {
                     v_user_label.Visible = true;
                     ActiveControl = username_textBox;
-                    flag = false;
+                    is_valid = false;
                     v_user_label.Text = "Podano zły login użytkownika !!!";
                     errorProvider1.SetError(username_textBox, v_user_label.Text);
                 }
-                if (flag)
+                if (is_valid)
                 {
                     if (!UserController.changePassword(username_textBox.Text, old_pass_textBox.Text, new_pass_textBox.Text, new_pass_conf_textBox.Text))
                     {

@@ -41,30 +41,30 @@ namespace ADMIN.USERS
             try
             {
                 errorProvider1.Clear();
-                bool flag = true;
+                bool is_valid = true;
                 string name = name_textBox.Text.Trim();
                 if (name == "")
                 {
                     errorProvider1.SetError(name_textBox, "Należy podać nazwę użytkownika !!!");
                     ActiveControl = name_textBox;
-                    flag = false;
+                    is_valid = false;
                 }
                 bool newPass = pass_textBox.Text != "" || pass_conf_textBox.Text != "";
                 if (newPass && pass_textBox.Text.Length < 4)
                 {
                     errorProvider1.SetError(pass_textBox, "Hasło jest za krótkie (min. 4 znaki) !!!");
-                    if (flag)
+                    if (is_valid)
                         ActiveControl = pass_textBox;
-                    flag = false;
+                    is_valid = false;
                 }
                 if (newPass && pass_textBox.Text != pass_conf_textBox.Text)
                 {
                     errorProvider1.SetError(pass_conf_textBox, "Hasła muszą się zgadzać !!!");
-                    if (flag)
+                    if (is_valid)
                         ActiveControl = pass_conf_textBox;
-                    flag = false;
+                    is_valid = false;
                 }
-                if (!flag)
+                if (!is_valid)
                     return;
                 string passENC = newPass ? PROCKI.MD5String_Encryption(pass_textBox.Text) : userPassENC;
                 if (UserController.UpdateUser(userID, name, userLogin, passENC, group_comboBox.SelectedIndex, email_textBox.Text.Trim(), info_textBox.Text, !active_checkBox.Checked))

@@ -13,10 +13,10 @@ namespace ADMIN.USERS
             group_comboBox.SelectedIndex = (int)uprawnienia.Uzytkownik;
         }
 
-        private bool SetErr(Control c, string msg, bool flag)
+        private bool SetErr(Control c, string msg, bool is_valid)
         {
             errorProvider1.SetError(c, msg);
-            if (flag)
+            if (is_valid)
                 ActiveControl = c;
             return false;
         }
@@ -26,24 +26,24 @@ namespace ADMIN.USERS
             try
             {
                 errorProvider1.Clear();
-                bool flag = true;
+                bool is_valid = true;
                 string name = name_textBox.Text.Trim();
                 string login = login_textBox.Text.Trim();
                 if (name == "")
-                    flag = SetErr(name_textBox, "Należy podać nazwę użytkownika !!!", flag);
+                    is_valid = SetErr(name_textBox, "Należy podać nazwę użytkownika !!!", is_valid);
                 if (login == "")
-                    flag = SetErr(login_textBox, "Należy podać login użytkownika !!!", flag);
+                    is_valid = SetErr(login_textBox, "Należy podać login użytkownika !!!", is_valid);
                 else if (UserController.UserExist(login))
-                    flag = SetErr(login_textBox, "Login jest już zajęty !!!", flag);
+                    is_valid = SetErr(login_textBox, "Login jest już zajęty !!!", is_valid);
                 if (pass_textBox.Text == "")
-                    flag = SetErr(pass_textBox, "Należy podać hasło !!!", flag);
+                    is_valid = SetErr(pass_textBox, "Należy podać hasło !!!", is_valid);
                 else if (pass_textBox.Text.Length < 4)
-                    flag = SetErr(pass_textBox, "Hasło jest za krótkie (min. 4 znaki) !!!", flag);
+                    is_valid = SetErr(pass_textBox, "Hasło jest za krótkie (min. 4 znaki) !!!", is_valid);
                 if (pass_conf_textBox.Text == "")
-                    flag = SetErr(pass_conf_textBox, "Należy potwierdzić hasło !!!", flag);
+                    is_valid = SetErr(pass_conf_textBox, "Należy potwierdzić hasło !!!", is_valid);
                 else if (pass_textBox.Text != "" && pass_textBox.Text != pass_conf_textBox.Text)
-                    flag = SetErr(pass_conf_textBox, "Hasła muszą się zgadzać !!!", flag);
-                if (!flag)
+                    is_valid = SetErr(pass_conf_textBox, "Hasła muszą się zgadzać !!!", is_valid);
+                if (!is_valid)
                     return;
                 if (UserController.AddNewUser(name, login, pass_textBox.Text, group_comboBox.SelectedIndex, email_textBox.Text.Trim(), info_textBox.Text))
                 {
