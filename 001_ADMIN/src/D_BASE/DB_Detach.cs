@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-using System.Windows.Forms;
-
 namespace ADMIN.D_BASE
 {
     public class DB_Detach : Form
@@ -98,14 +96,14 @@ namespace ADMIN.D_BASE
             return result;
         }
 
-        private void DB_Attach_Load(object sender, EventArgs e)
+        private void DB_Detach_Load(object sender, EventArgs e)
         {
             PROCKI.loadFormSize(this);
             Log.Add(this, Log.Event.LOAD);
             textBoxDatabase.Text = ConnectionString.defaultDBName;
         }
 
-        private void DB_Attach_FormClosed(object sender, FormClosedEventArgs e)
+        private void DB_Detach_FormClosed(object sender, FormClosedEventArgs e)
         {
             PROCKI.saveFormSize(this);
             Log.Add(this, Log.Event.CLOSE);
@@ -280,8 +278,8 @@ namespace ADMIN.D_BASE
             ShowInTaskbar = false;
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             Text = "Odłącz bazę danych na serwerze";
-            FormClosed += DB_Attach_FormClosed;
-            Load += DB_Attach_Load;
+            FormClosed += DB_Detach_FormClosed;
+            Load += DB_Detach_Load;
             ((System.ComponentModel.ISupportInitialize)(errorProvider1)).EndInit();
             panel2.ResumeLayout(false);
             panel2.PerformLayout();

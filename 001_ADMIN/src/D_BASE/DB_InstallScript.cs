@@ -86,13 +86,12 @@ namespace ADMIN.D_BASE
                 string clineTest = "\r\n--------------------------------------------------------------\r\n";
 
                 string serv = "";
-                bool pass;
-                string user, dbname, mt;
-                ConnectionString.GetConnectionStringElements(out serv, out pass, out dbname, out user, out mt);
-                // Both connection strings are built with an empty database name instead of the
+                bool winAuth;
+                string user, dbname, pass;
+                ConnectionString.GetConnectionStringElements(out serv, out winAuth, out dbname, out user, out pass);
+                // The connection string is built with an empty database name instead of the
                 // configured one, so the commands are not tied to the target database.
-                string strconn = ConnectionString.GenerateConnString(serv, pass, "", user, mt);
-                string strconn2 = ConnectionString.GenerateConnString(serv, pass, "", user, mt);
+                string strconn = ConnectionString.GenerateConnString(serv, winAuth, "", user, pass);
 
                 DB_PROCKI db = new DB_PROCKI(sSqlCmd, strconn);
 
@@ -113,7 +112,7 @@ namespace ADMIN.D_BASE
                         this.Refresh();
                         Application.DoEvents();
 
-                        db = new DB_PROCKI("select name from master.dbo.sysdatabases where name=@p1", strconn2);
+                        db = new DB_PROCKI("select name from master.dbo.sysdatabases where name=@p1", strconn);
                         db.DB_Add_Param("p1", textBoxDatabase.Text);
                         res = db.DB_ExecuteScalar();
                         sErr = db.lastError;
@@ -160,7 +159,7 @@ namespace ADMIN.D_BASE
 IF  EXISTS (SELECT name FROM sys.databases WHERE name = N'#DB#')
 DROP DATABASE [#DB#]
 
-".Replace("#DB#", textBoxDatabase.Text), strconn2);
+".Replace("#DB#", textBoxDatabase.Text), strconn);
                                         db.DB_ExecuteNonQuery(); 
                                         db.Dispose();
                                     }
@@ -315,7 +314,7 @@ select name from master.dbo.sysdatabases where name='#DB#'
                                     {
                                         addLog("Krok 3. - Instalacja bazy danych .. OK");
 
-                                        TableCreator("4", strconn2);                                        
+                                        TableCreator("4", strconn);                                        
                                     }
                                     else
                                     {
@@ -326,7 +325,7 @@ select name from master.dbo.sysdatabases where name='#DB#'
                                 {
                                     addLog("Krok3. - baza została znaleziona lecz kontynuujemy..");
 
-                                    TableCreator("4", strconn2);
+                                    TableCreator("4", strconn);
                                 }
                             }
                         }
@@ -337,7 +336,7 @@ select name from master.dbo.sysdatabases where name='#DB#'
                     }
                     else
                     {
-                        TableCreator("2", strconn2);    
+                        TableCreator("2", strconn);    
                     }
 
                 }

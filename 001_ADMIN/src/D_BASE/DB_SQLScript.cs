@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-using System.Windows.Forms;
-
 namespace ADMIN.D_BASE
 {
     public class DB_SQLScript : Form
@@ -23,14 +21,14 @@ namespace ADMIN.D_BASE
             InitializeComponent();
         }
 
-        private void DB_Attach_Load(object sender, EventArgs e)
+        private void DB_SQLScript_Load(object sender, EventArgs e)
         {
             PROCKI.loadFormSize(this);
             Log.Add(this, Log.Event.LOAD);
         }
 
 
-        private void DB_Attach_FormClosed(object sender, FormClosedEventArgs e)
+        private void DB_SQLScript_FormClosed(object sender, FormClosedEventArgs e)
         {
             PROCKI.saveFormSize(this);
             Log.Add(this, Log.Event.CLOSE);
@@ -238,8 +236,8 @@ namespace ADMIN.D_BASE
             ShowInTaskbar = false;
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             Text = "Wykonaj skrypt SQL";
-            FormClosed += DB_Attach_FormClosed;
-            Load += DB_Attach_Load;
+            FormClosed += DB_SQLScript_FormClosed;
+            Load += DB_SQLScript_Load;
             ((System.ComponentModel.ISupportInitialize)(errorProvider1)).EndInit();
             ResumeLayout(false);
             PerformLayout();

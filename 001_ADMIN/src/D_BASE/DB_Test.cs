@@ -15,7 +15,7 @@ namespace ADMIN.D_BASE
 	public class DB_Test : Form
 	{
 		
-		private string r4 = "--------------------------------------------------------------";
+		private string krecha = "--------------------------------------------------------------";
 		private string serwer;
 		private string dbase;
 		private string username;
@@ -51,7 +51,7 @@ namespace ADMIN.D_BASE
 
 			
 		}
-		private void DB_InstallScript_Load(object sender, EventArgs e)
+		private void DB_Test_Load(object sender, EventArgs e)
 		{
 			PROCKI.loadFormSize(this);
 
@@ -169,7 +169,7 @@ namespace ADMIN.D_BASE
 			if (outs == "" && (PROCKI.IsNotNull(obj) && !PROCKI.isDBNull(obj)))
 			{
 				addLog("Krok 1. - Test połączenia - Ok.\r\nData i czas serwera: " + obj.ToString());
-				addLog(r4);
+				addLog(krecha);
 				addLog(" ");
 
 				return true;
@@ -183,12 +183,12 @@ namespace ADMIN.D_BASE
 					addLog("Krok 1. - Test połączenia z serwerem- Błąd\r\nSerwer bazy danych nie odpowiedział poprawnie");
 			}
 			addLog("");
-			addLog(r4);
+			addLog(krecha);
 			addLog("Możliwe przyczyny błędu: ");
 			addLog(" a) Nie zainstaowano serwera baz danych spróbuj zainstalować serwer");
 			addLog(" b) Podane parametry połączenia z serwerem (jego nazwa i typ weryfikacji są nieprawidłowe");
 			addLog(" c) Jeżeli serwer znajduje się na innym komputerze może nie być poprawnie skonfigurowany do połączeń zdalnych");
-			addLog(r4);
+			addLog(krecha);
 
 			return false;
 		}
@@ -232,12 +232,12 @@ namespace ADMIN.D_BASE
 			}
 
 			addLog(" ");
-			addLog(r4);
+			addLog(krecha);
 			addLog("Możliwe przyczyny błędu :");
 			addLog(" a) Błędnie podano nazwę bazy danych w połączeniu z serwerem");
 			addLog(" b) Wybrano nieprawidłwy serwer na którym nie ma szukanej bazy danych");
 			addLog(" c) Baza danych nie została zainstalowana na wybranym serwerze");
-			addLog(r4);
+			addLog(krecha);
 
 			dbp.Dispose();
 			return false;
@@ -262,14 +262,14 @@ namespace ADMIN.D_BASE
 				if (is_error == true)
 				{
 
-					addLog(r4);
+					addLog(krecha);
 					addLog(" ");
 					addLog("Test nie przebiegł pomyślnie - wystąpiły błędy");
 
 				}
 				else
 				{
-					addLog(r4);
+					addLog(krecha);
 					addLog(" ");
 					addLog("Test zakończony powodzeniem");
 				}
@@ -419,7 +419,7 @@ namespace ADMIN.D_BASE
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Test bazy danych";
 			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.DB_Test_FormClosed);
-			this.Load += new System.EventHandler(this.DB_InstallScript_Load);
+			this.Load += new System.EventHandler(this.DB_Test_Load);
 			this.panel2.ResumeLayout(false);
 			this.ResumeLayout(false);
 			this.PerformLayout();
