@@ -75,11 +75,11 @@ namespace ADMIN
 
             try
             {
-                // vv starts at the default so that the caller gets valueIfNull whenever setBool
+                // value starts at the default so that the caller gets valueIfNull whenever setBool
                 // leaves it unchanged or throws.
-                bool vv = valueIfNull;
-                PROCKI.setBool(Config.ReadValue(Section, Key), ref vv,true);
-                return vv;
+                bool value = valueIfNull;
+                PROCKI.setBool(Config.ReadValue(Section, Key), ref value,true);
+                return value;
             }
             catch { }
             return valueIfNull;
